@@ -21,7 +21,7 @@ public class SetupHS : MonoBehaviour
         object result;
         if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.OSXPlayer)
         {
-            ifconfigOutput = Shell.Cmd("ifconfig", "en0 ether");
+            ifconfigOutput = HSQuery.shell("ifconfig", "en0 ether");
             lines = (UnityScript.Lang.Array)ifconfigOutput.ToString().Split(new[] { '\n' });
             // Keeps the last output line that contains "ether".
             for (int i = 0; i < lines.length; i++) if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", RuntimeServices.Invoke(lines[i], "IndexOf", new object[] { "ether" }), -1))) etherLine = i;

@@ -113,7 +113,7 @@ public class demo : UnityEngine.MonoBehaviour
                 }
 
                 // The title scene loads only after the overlay is fully opaque.
-                UnityEngine.Application.LoadLevel("_title");
+                UnityEngine.Application.LoadLevel("_Title");
             }
             else
             {

@@ -132,6 +132,14 @@ public class gameTimer : UnityEngine.MonoBehaviour
         // 0.2 (slow motion).
         UnityEngine.Time.timeScale = 1;
         tscale = 1;
+        // A round starts its own timer, counters and power-ups; mode 5 counts down from gameTime.
+        GameManager.can_start = false;
+        GameManager.gameTimer = GameManager.gameModeNum == 5 ? GameManager.gameTime : 0;
+        if (GameManager.gameModeNum == 1) GameManager.speedScore = 100000;
+        GameManager.genScore = 0;
+        GameManager.bubbleCount = GameManager.hangTime = GameManager.superSpin = GameManager.Wheelie = 0;
+        GameManager.bon100 = GameManager.bon500 = GameManager.bon5000 = GameManager.hardtoreach_num = GameManager.outofarena_num = 0;
+        GameManager.nitroEnabled = GameManager.mirrorEnabled = GameManager.superjumpEnabled = GameManager.teleportEnabled = GameManager.gravityEnabled = GameManager.sliderEnabled = false;
         int state = GameManager.gameModeNum;
         if (state == 0)
         {

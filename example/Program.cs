@@ -1,0 +1,89 @@
+// The host: plays the engine's part. It registers the scene builders, starts _Setup, reads
+// commands from standard input or a script file and prints the screen as text.
+// Settings (environment): WWW_BASE, PREFS (the PlayerPrefs file), SCREEN (WIDTHxHEIGHT), GFX_CARD.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+
+public static class Program
+{
+	static List<string> shown = new List<string>();
+
+	public static int Main(string[] args)
+	{
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		PlayerPrefs.path = Environment.GetEnvironmentVariable("PREFS") ?? "game.prefs";
+		string size = Environment.GetEnvironmentVariable("SCREEN");
+		if (size != null) { var wh = size.Split('x'); Screen.SetResolution(int.Parse(wh[0]), int.Parse(wh[1]), false); }
+		SystemInfo.graphicsDeviceName = Environment.GetEnvironmentVariable("GFX_CARD") ?? SystemInfo.graphicsDeviceName;
+		Debug.Logged += s => Console.WriteLine("log: " + s);
+		Application.Requested += s => Console.WriteLine("asked: " + s);
+		Engine.SceneLoaded += s => Console.WriteLine("== scene " + s + " ==");
+		Scenes.Register();
+		Engine.Load("_Setup");
+		TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+		string line;
+		while (!Application.quitRequested && (line = input.ReadLine()) != null)
+		{
+			if (line.Trim().Length == 0 || line.StartsWith("#")) continue;
+			Console.WriteLine("> " + line);
+			if (!Run(Words(line))) break;
+			Show();
+		}
+		return 0;
+	}
+
+	/// <summary>Splits a command into words; "double quotes" keep spaces inside one word.</summary>
+	static List<string> Words(string line)
+	{
+		return Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToList();
+	}
+
+	static int Count(List<string> w, int i, int def) { return w.Count > i ? int.Parse(w[i]) : def; }
+
+	static bool Run(List<string> w)
+	{
+		switch (w[0])
+		{
+			case "frames": Engine.Frames(Count(w, 1, 1)); break;
+			case "click":
+				GUI.Click(string.Join(" ", w.Skip(1)));
+				Engine.Frame();
+				if (GUI.Pending) Console.WriteLine("no such button");
+				GUI.ClearPending();
+				break;
+			case "type":
+				GUI.Type(w[1], w.Count > 2 ? w[2] : "");
+				Engine.Frame();
+				if (GUI.Pending) Console.WriteLine("no such field");
+				GUI.ClearPending();
+				break;
+			case "press":
+				Input.Press(w[1], Count(w, 2, 1));
+				Engine.Frames(Count(w, 2, 1) + 1);
+				break;
+			case "axis":
+				Input.SetAxis(w[1], float.Parse(w[2], CultureInfo.InvariantCulture), Count(w, 3, 1));
+				Engine.Frames(Count(w, 3, 1));
+				break;
+			case "load": Engine.Load(w[1]); break;
+			case "quit": return false;
+			default: Console.WriteLine("commands: frames N, click TEXT, type LABEL TEXT, press NAME [FRAMES], axis NAME VALUE [FRAMES], load SCENE, quit"); break;
+		}
+		return true;
+	}
+
+	/// <summary>Prints what the GUI draws when it differs from what was last printed.</summary>
+	static void Show()
+	{
+		var now = GUI.Drawn.Where(i => i.alpha > 0).Select(i => i.ToString()).ToList();
+		if (now.SequenceEqual(shown)) return;
+		shown = now;
+		Console.WriteLine("screen:");
+		foreach (var s in now) Console.WriteLine("  | " + s);
+	}
+}
