@@ -575,5 +575,6 @@ namespace UnityEngine
 		}
 		/// <summary>Sends a mouse message (OnMouseDown, OnMouseEnter, OnMouseExit) to an object.</summary>
 		public static void Mouse(GameObject go, string message) { Send(go, message); }
+		public static int coroutinesCount() { return coroutines.Count; }
 	}
 }
