@@ -52,7 +52,9 @@ namespace UnityEngine
 		static readonly List<(string label, string text)> typing = new List<(string, string)>();
 		static readonly Stack<Vector2> groups = new Stack<Vector2>();
 		internal static string lastLabel;
-		public static GUISkin skin = defaultSkin;
+		static GUISkin _skin = defaultSkin;
+		/// <summary>The skin styles are looked up in; null means the default skin.</summary>
+		public static GUISkin skin { get { return _skin; } set { _skin = value ?? defaultSkin; } }
 		public static Color color = Color.white;
 		public static int depth;
 		public static bool enabled = true, changed;
