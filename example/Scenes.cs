@@ -110,7 +110,7 @@ public static class Scenes
 		Obj("FakeShadow").AddComponent<fakeShadowController>();
 		Obj("carFollow").AddComponent<carFollow>();
 		var spinner = Obj("Spinner", -120, 2, 0);
-		spinner.AddComponent<AudioSource>().clip = Clip("spinner_default");
+		spinner.AddComponent<AudioSource>().loop = true;
 		var spin = spinner.AddComponent<audioSpinnerSetup>();
 		spin.spinner = Clip("spinner", 2); spin.silence = Clip("silence", 2);
 		spinner.AddComponent<audio_sfx_checker>();

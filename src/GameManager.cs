@@ -422,6 +422,7 @@ public class GameManager : MonoBehaviour {
 							carFreeplay[i] = car_choice;
 							levelFreeplay[i] = env_choice;
 							dayFreeplay[i] = opt_nighttime;
+							rank = i;
 						} else {
 							bestFreeplay[i+1] = bestFreeplay[i];
 							nameFreeplay[i+1] = nameFreeplay[i];
@@ -449,6 +450,7 @@ public class GameManager : MonoBehaviour {
 							carAirspeed[i] = car_choice;
 							levelAirspeed[i] = env_choice;
 							dayAirspeed[i] = opt_nighttime;
+							rank = i;
 						} else {
 							bestAirspeed[i+1] = bestAirspeed[i];
 							nameAirspeed[i+1] = nameAirspeed[i];
@@ -476,6 +478,7 @@ public class GameManager : MonoBehaviour {
 							carBonus[i] = car_choice;
 							levelBonus[i] = env_choice;
 							dayBonus[i] = opt_nighttime;
+							rank = i;
 						} else {
 							bestBonus[i+1] = bestBonus[i];
 							nameBonus[i+1] = nameBonus[i];
@@ -503,6 +506,7 @@ public class GameManager : MonoBehaviour {
 							carBubble[i] = car_choice;
 							levelBubble[i] = env_choice;
 							dayBubble[i] = opt_nighttime;
+							rank = i;
 						} else {
 							bestBubble[i+1] = bestBubble[i];
 							nameBubble[i+1] = nameBubble[i];
@@ -530,6 +534,7 @@ public class GameManager : MonoBehaviour {
 							carTrick[i] = car_choice;
 							levelTrick[i] = env_choice;
 							dayTrick[i] = opt_nighttime;
+							rank = i;
 						} else {
 							bestTrick[i+1] = bestTrick[i];
 							nameTrick[i+1] = nameTrick[i];
@@ -557,6 +562,7 @@ public class GameManager : MonoBehaviour {
 							carTime[i] = car_choice;
 							levelTime[i] = env_choice;
 							dayTime[i] = opt_nighttime;
+							rank = i;
 						} else {
 							bestTime[i+1] = bestTime[i];
 							nameTime[i+1] = nameTime[i];
