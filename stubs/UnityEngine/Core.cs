@@ -42,6 +42,11 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
+		/// <summary>Every live component of this type in active objects.</summary>
+		public static T[] FindObjectsOfType<T>() where T : Component
+		{
+			return Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).Where(c => !c.destroyed).ToArray();
+		}
 	}
 
 	public class GameObject : Object
@@ -575,6 +580,5 @@ namespace UnityEngine
 		}
 		/// <summary>Sends a mouse message (OnMouseDown, OnMouseEnter, OnMouseExit) to an object.</summary>
 		public static void Mouse(GameObject go, string message) { Send(go, message); }
-		public static int coroutinesCount() { return coroutines.Count; }
 	}
 }
