@@ -85,9 +85,9 @@ public static class Scenes
 		Obj("spawn", 0, 1, 0, null, "spawn");
 		var powerups = Obj("_Powerups");
 		for (int i = 0; i < 6; i++) Obj("powerup", 40 + 10 * i, 1, 60, powerups.transform, "powerup");
-		Obj("wp100p", 0, 1, 20, null, "wp100p"); Obj("wp100p", -40, 1, 20, null, "wp100p");
-		Obj("wp500p", -40, 1, 40, null, "wp500p"); Obj("wp5000p", -40, 1, 60, null, "wp5000p");
-		Obj("wp100p", -40, 1, 80, null, "wp100p");
+		foreach (var z in new[] { 20, -20, 80 }) Obj("wp100p", z == 20 ? 0 : -40, 1, z, null, "wp100p").AddComponent<wp_Bonus_100p>();
+		Obj("wp500p", -40, 1, 40, null, "wp500p").AddComponent<wp_Bonus_500p>();
+		Obj("wp5000p", -40, 1, 60, null, "wp5000p").AddComponent<wp_Bonus_5000p>();
 		var bubbles = Obj("_1to21");
 		for (int i = 0; i < 12; i++) Obj("wp1to41", -80, 1, 10 * i, bubbles.transform, "wp1to41").AddComponent<wp_1to41>();
 		Trigger<BoxCollider>(Obj("hardarea_1", 80, 1, -40, null, "hardarea"), 1);

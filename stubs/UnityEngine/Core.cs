@@ -486,13 +486,12 @@ namespace UnityEngine
 			WakeAll(objects.Skip(first));
 		}
 
-		/// <summary>Builds objects in code as a scene builder does, waking them when done.</summary>
+		/// <summary>Builds objects in code as a scene builder does, waking what it added when done.</summary>
 		public static void Build(Action builder)
 		{
-			int first = objects.Count;
 			building = true;
 			try { builder(); } finally { building = false; }
-			WakeAll(objects.Skip(first));
+			WakeAll(Live());
 		}
 
 		internal static void DestroyNow(Object o)
