@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static float time, fixedTime, timeScale = 1;
 		public static int frameCount;
 		public static float deltaTime { get { return inFixed ? Engine.fixedStep : _delta; } internal set { _delta = value; } }
-		public static float fixedDeltaTime { get { return Engine.fixedStep; } }
 		internal static void Reset() { time = fixedTime = _delta = 0; timeScale = 1; frameCount = 0; }
 	}
 
@@ -189,7 +188,6 @@ namespace UnityEngine
 		public static string GetString(string key, string def = "") { return prefs.TryGetValue(key, out var v) && v is string s ? s : def; }
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 		public static void DeleteKey(string key) { if (prefs.Remove(key)) Save(); }
-		public static void DeleteAll() { prefs.Clear(); Save(); }
 	}
 
 	public static class Resources

@@ -35,7 +35,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool loop, playOnAwake;
+		public bool loop;
 		float end = -1;
 		bool playing;
 		public bool isPlaying { get { return playing && (loop || Media.clock < end); } }
@@ -182,7 +182,6 @@ namespace UnityEngine
 		public float duration;
 		float end = -1;
 		public void Play() { end = Media.clock + duration; }
-		public void Stop() { end = -1; }
 		public bool isPlaying { get { return Media.clock < end; } }
 	}
 
@@ -192,7 +191,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
 		/// <summary>The first enabled camera tagged MainCamera.</summary>
 		public static Camera main
 		{

@@ -11,21 +11,17 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Vector3 point, normal;
+		public Vector3 point;
 		public float distance;
 		public Collider collider;
-		public Vector2 textureCoord, textureCoord2;
+		public Vector2 textureCoord2;
 		public Transform transform { get { return collider ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider ? collider.attachedRigidbody : null; } }
 	}
 
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
 		public Transform transform { get { return collider.transform; } }
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public class Collider : Component
@@ -61,7 +57,7 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public float mass = 1, drag, angularDrag = 0.05f;
+		public float mass = 1, angularDrag = 0.05f;
 		public bool useGravity = true, isKinematic;
 		public Vector3 velocity, angularVelocity, centerOfMass;
 		bool sleeping;
@@ -107,7 +103,6 @@ namespace UnityEngine
 		{
 			if (sleeping || isKinematic) { force = torque = Vector3.zero; return; }
 			velocity += (force / mass + (useGravity ? Physics.gravity : Vector3.zero)) * dt;
-			velocity *= Mathf.Clamp01(1 - drag * dt);
 			angularVelocity += torque / mass * dt;
 			angularVelocity *= Mathf.Clamp01(1 - angularDrag * dt);
 			force = torque = Vector3.zero;
@@ -125,11 +120,10 @@ namespace UnityEngine
 
 		internal static void Reset() { gravity = new Vector3(0, -9.81f, 0); ignored.Clear(); touching.Clear(); }
 
-		public static void IgnoreCollision(Collider a, Collider b) { IgnoreCollision(a, b, true); }
-		public static void IgnoreCollision(Collider a, Collider b, bool ignore)
+		public static void IgnoreCollision(Collider a, Collider b)
 		{
 			if (a == null || b == null) throw new NullReferenceException("IgnoreCollision needs two colliders");
-			if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); } else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
+			ignored.Add((a, b)); ignored.Add((b, a));
 		}
 
 		static IEnumerable<Collider> Colliders()
@@ -145,13 +139,11 @@ namespace UnityEngine
 			{
 				if (c.isTrigger || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				c.Bounds(out Vector3 min, out Vector3 max);
-				if (Slab(origin, d, min, max, out float t, out Vector3 n) && t <= distance && t < hit.distance)
-					hit = new RaycastHit { distance = t, point = origin + d * t, normal = n, collider = c };
+				if (Slab(origin, d, min, max, out float t) && t <= distance && t < hit.distance)
+					hit = new RaycastHit { distance = t, point = origin + d * t, collider = c };
 			}
 			return hit.collider != null;
 		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(origin, direction, out hit, distance, -1); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { return Raycast(origin, direction, out _, distance, layerMask); }
 
 		/// <summary>Whether a capsule from start to end with this radius touches any non-trigger collider in the mask.</summary>
 		public static bool CheckCapsule(Vector3 start, Vector3 end, float radius, int layerMask)
@@ -163,7 +155,7 @@ namespace UnityEngine
 				if (c.isTrigger || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				c.Bounds(out Vector3 min, out Vector3 max);
 				min -= r; max += r;
-				if (Inside(start, min, max) || (len > 1e-6f && Slab(start, d / len, min, max, out float t, out _) && t <= len)) return true;
+				if (Inside(start, min, max) || (len > 1e-6f && Slab(start, d / len, min, max, out float t) && t <= len)) return true;
 			}
 			return false;
 		}
@@ -172,23 +164,18 @@ namespace UnityEngine
 		{
 			return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
 		}
-		static bool Slab(Vector3 o, Vector3 d, Vector3 min, Vector3 max, out float tHit, out Vector3 normal)
+		/// <summary>Where a ray first meets a box, if it does.</summary>
+		static bool Slab(Vector3 o, Vector3 d, Vector3 min, Vector3 max, out float tHit)
 		{
 			float tmin = 0, tmax = float.MaxValue;
-			normal = Vector3.zero; tHit = 0;
+			tHit = 0;
 			float[] os = { o.x, o.y, o.z }, ds = { d.x, d.y, d.z }, mins = { min.x, min.y, min.z }, maxs = { max.x, max.y, max.z };
 			for (int i = 0; i < 3; i++)
 			{
 				if (Math.Abs(ds[i]) < 1e-9f) { if (os[i] < mins[i] || os[i] > maxs[i]) return false; continue; }
 				float t1 = (mins[i] - os[i]) / ds[i], t2 = (maxs[i] - os[i]) / ds[i];
-				float sign = -1;
-				if (t1 > t2) { float k = t1; t1 = t2; t2 = k; sign = 1; }
-				if (t1 > tmin)
-				{
-					tmin = t1;
-					normal = Vector3.zero;
-					if (i == 0) normal.x = sign; else if (i == 1) normal.y = sign; else normal.z = sign;
-				}
+				if (t1 > t2) { float k = t1; t1 = t2; t2 = k; }
+				tmin = Math.Max(tmin, t1);
 				tmax = Math.Min(tmax, t2);
 				if (tmin > tmax) return false;
 			}
@@ -229,7 +216,7 @@ namespace UnityEngine
 		static void Tell(Collider self, Collider other, bool trigger, bool enter)
 		{
 			if (!self || !other) return;
-			object arg = trigger ? (object)other : new Collision { collider = other, relativeVelocity = (other.attachedRigidbody ? other.attachedRigidbody.velocity : Vector3.zero) - (self.attachedRigidbody ? self.attachedRigidbody.velocity : Vector3.zero) };
+			object arg = trigger ? (object)other : new Collision { collider = other };
 			string msg = trigger ? (enter ? "OnTriggerEnter" : "OnTriggerExit") : (enter ? "OnCollisionEnter" : "OnCollisionExit");
 			Engine.Send(self.gameObject, msg, arg);
 			var body = self.attachedRigidbody;
