@@ -34,6 +34,7 @@ public static class Program
 			if (!Run(Words(line))) break;
 			Show();
 		}
+		Engine.Quit();
 		return 0;
 	}
 

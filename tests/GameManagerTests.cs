@@ -122,6 +122,9 @@ public class GameManagerTests
 		Assert.True(music.isPlaying);
 		gm.music_stop();
 		Assert.False(music.isPlaying);
+		gm.music_start();
+		Engine.Quit();
+		Assert.False(music.isPlaying);
 
 		Game.Press("ToggleSound");
 		Engine.Frames(2);

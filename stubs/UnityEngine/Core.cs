@@ -562,6 +562,8 @@ namespace UnityEngine
 			Broadcast("OnDrawGizmos");
 			return Gizmos.icons.ToList();
 		}
+		/// <summary>Tells every running behaviour that the application is closing.</summary>
+		public static void Quit() { Broadcast("OnApplicationQuit"); }
 		/// <summary>Sends a mouse message (OnMouseDown, OnMouseEnter, OnMouseExit) to an object.</summary>
 		public static void Mouse(GameObject go, string message) { Send(go, message); }
 	}
