@@ -271,7 +271,7 @@ namespace UnityEngine
 		/// <summary>Empties the world and every setting, for a fresh start.</summary>
 		public static void Reset()
 		{
-			foreach (var go in objects) go.destroyed = true;
+			foreach (var go in objects) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
 			objects.Clear(); pendingDestroy.Clear(); coroutines.Clear(); pendingLevel = null;
 			Exceptions.Clear(); Physics.Reset(); Time.Reset(); Input.Reset(); GUI.Reset();
 			Application.Reset(); Resources.Reset(); Screen.SetResolution(1024, 768, false);
