@@ -9,7 +9,7 @@ public class CarTests
 	static Car Logic { get { return Game.Car.GetComponent<Car>(); } }
 
 	[Fact]
-	public void CarRidesOnItsSuspensionAccelaratesSteersAndBrakesWithSkids()
+	public void CarRidesOnItsSuspensionAcceleratesSteersAndBrakesWithSkids()
 	{
 		Game.Round(0);
 		var car = Game.Car.transform;
