@@ -182,7 +182,7 @@ public static class Scenes
 	{
 		var go = Obj(name, x, -0.2f, z, car.transform);
 		var w = go.AddComponent<Wheel>();
-		w.wheelRadius = 0.4f; w.suspensionRange = 0.3f; w.suspensionForce = 60; w.suspensionDamp = 15;
+		w.wheelRadius = 0.4f; w.suspensionRange = 0.3f; w.suspensionForce = 150; w.suspensionDamp = 25;
 		w.sidewaysFriction = 10; w.sidewaysSlipVelocity = 5; w.sidewaysSlipForce = 100; w.sidewaysSlipFriction = 5; w.sidewaysStiffnessFactor = 0.5f;
 		w.forwardFriction = 10; w.forwardSlipVelocity = 5; w.forwardSlipForce = 100; w.forwardSlipFriction = 5; w.forwardStiffnessFactor = 0.5f;
 		var graphic = Obj("Graphic", 0, 0, 0, go.transform);

@@ -103,17 +103,19 @@ public class CarTests
 	}
 
 	[Fact]
-	public void WheelieShiftsTheCentreOfMassWhileHeld()
+	public void WheelieShiftsTheCentreOfMassAndCountsWhenTheFrontLifts()
 	{
 		Game.Round(0);
 		Game.Seconds(1);
 		var body = Game.Car.rigidbody;
-		Input.Press("left shift", 30);
-		Input.Press("up", 30);
+		Input.Press("left shift", 240);
+		Input.Press("up", 240);
+		Input.SetAxis("Vertical", 1, 240);
 		Engine.Frames(25);
 		Assert.True(body.centerOfMass.z < -0.3f);
 		Assert.True(body.mass > Logic.myMass + 2);
-		Engine.Frames(10);
+		Game.Until(() => GameManager.Wheelie == 1, 200);
+		Engine.Frames(2);
 		Assert.Equal(Logic.centerOfMass, body.centerOfMass);
 		Assert.Equal(Logic.myMass, body.mass);
 	}
