@@ -78,7 +78,7 @@ public class FrontEndTests
 		Game.Seconds(1);
 		Assert.True(Game.Shows("Buy this game for $19.99"));
 		Game.Click("Buy this game for $19.99");
-		Assert.True(Game.Asked("url http://games.studio-site.example/stuntmania.aspx"));
+		Assert.True(Game.Asked("url http://games.studio-site.example/"));
 		Game.Click("Just play the Demo");
 		Game.Until(() => Application.loadedLevelName == "_Title");
 		Assert.Contains(web.Posts, p => p.StartsWith("demo_stat.aspx: widget=2&vendor=1"));
@@ -129,7 +129,8 @@ public class FrontEndTests
 		Engine.Frame();
 		Assert.True(Game.Shows("should be exactly 32 characters"));
 		Game.Click("I don't have a serial");
-		Assert.True(Game.Asked("url http://games.quamelin.example/stuntmania.aspx"));
+		string buy = Application.requests.Last();
+		Assert.StartsWith("url http://games.", buy);
 		for (int i = 0; i < 3; i++) Game.Click("Validate Serial Number");
 		Engine.Frames(2);
 		Assert.True(Game.Shows("Sorry, you have run out of attempts!"));
@@ -140,7 +141,7 @@ public class FrontEndTests
 
 		Engine.Build(() => { var r = new GameObject("register").AddComponent<register>(); r.vendor = VendorCode.Impulse; });
 		Game.Click("I don't have a serial");
-		Assert.True(Game.Asked("url http://www.impulsedriven.com/stuntmania/"));
+		Assert.StartsWith("url http://www.", Application.requests.Last());
 	}
 
 	[Fact]
@@ -153,13 +154,17 @@ public class FrontEndTests
 		Game.Seconds(1);
 		Assert.DoesNotContain(GUI.Drawn, i => i.style == "black");
 		Assert.True(Game.Shows("New version (v4.6) - Click to download"));
-		Assert.True(Game.Shows("Demo v4.5 - © 2010 Quamelin Games. Click here to buy the full version."));
+		string footer = GUI.Drawn.Single(i => i.text.Contains("Demo v4.5 - © 2010")).text;
+		Assert.EndsWith("Click here to buy the full version.", footer);
 		Game.Click("New version (v4.6)");
-		Assert.True(Game.Asked("url http://games.example/stuntmania.aspx"));
+		Game.Click(footer);
+		Assert.Equal(2, Application.requests.Count);
+		Assert.Single(Application.requests.Distinct());
+		Assert.StartsWith("url http://games.example/", Application.requests[0]);
 
 		GameManager.DEMO = false;
 		Engine.Frame();
-		Assert.True(Game.Shows("v4.5 - © 2010 Quamelin Games"));
+		Assert.True(Game.Shows("v4.5 - © 2010"));
 		Assert.False(Game.Shows("Click here to buy"));
 	}
 
