@@ -43,7 +43,7 @@ namespace UnityEngine
 		/// <summary>Every live component of this type in active objects.</summary>
 		public static T[] FindObjectsOfType<T>() where T : Component
 		{
-			return Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).Where(c => !c.destroyed).ToArray();
+			return Engine.Active().SelectMany(g => g.components.OfType<T>()).Where(c => !c.destroyed).ToArray();
 		}
 	}
 
@@ -115,11 +115,11 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			return Engine.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+			return Engine.Active().FirstOrDefault(g => g.name == name);
 		}
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
-			return Engine.Live().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+			return Engine.Active().Where(g => g.tag == tag).ToArray();
 		}
 	}
 
@@ -288,6 +288,7 @@ namespace UnityEngine
 		}
 
 		internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed).ToList(); }
+		internal static IEnumerable<GameObject> Active() { return Live().Where(g => g.activeInHierarchy); }
 		static IEnumerable<GameObject> Hierarchy(GameObject go)
 		{
 			yield return go;
@@ -365,7 +366,7 @@ namespace UnityEngine
 		}
 		static IEnumerable<MonoBehaviour> Running()
 		{
-			return Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(m => m.awoken && m.enabled && !m.destroyed).ToList();
+			return Object.FindObjectsOfType<MonoBehaviour>().Where(m => m.awoken && m.enabled).ToList();
 		}
 		static void Broadcast(string name)
 		{

@@ -13,12 +13,8 @@ namespace UnityEngine
 		internal static void Advance(float real, float scaled)
 		{
 			clock += real;
-			foreach (var go in Engine.Live().Where(g => g.activeInHierarchy))
-				foreach (var c in go.components.ToList())
-				{
-					if (c is Animation a) a.Advance();
-					else if (c is ParticleEmitter p) p.Advance(scaled);
-				}
+			foreach (var a in Object.FindObjectsOfType<Animation>()) a.Advance();
+			foreach (var p in Object.FindObjectsOfType<ParticleEmitter>()) p.Advance(scaled);
 		}
 	}
 
@@ -194,7 +190,7 @@ namespace UnityEngine
 		/// <summary>The first enabled camera tagged MainCamera.</summary>
 		public static Camera main
 		{
-			get { return Engine.Live().Where(g => g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.camera).FirstOrDefault(c => c && c.enabled); }
+			get { return Engine.Active().Where(g => g.tag == "MainCamera").Select(g => g.camera).FirstOrDefault(c => c && c.enabled); }
 		}
 	}
 

@@ -128,7 +128,7 @@ namespace UnityEngine
 
 		static IEnumerable<Collider> Colliders()
 		{
-			return Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled);
+			return Object.FindObjectsOfType<Collider>().Where(c => c.enabled);
 		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask)
@@ -186,7 +186,7 @@ namespace UnityEngine
 		/// <summary>One fixed step: integrate every body, then send enter and exit messages for overlaps.</summary>
 		internal static void Simulate(float dt)
 		{
-			var bodies = Engine.Live().Where(g => g.activeInHierarchy).Select(g => g.rigidbody).Where(r => r).ToList();
+			var bodies = Object.FindObjectsOfType<Rigidbody>();
 			foreach (var b in bodies) b.Integrate(dt);
 			var all = Colliders().ToList();
 			var moving = all.Where(c => c.attachedRigidbody).ToList();
