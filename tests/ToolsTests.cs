@@ -26,9 +26,9 @@ public class ToolsTests
 		Engine.Frame();
 		Assert.True(((MovieTexture)intro.guiTexture.texture).isPlaying);
 		Assert.True(intro.audio.isPlaying);
-		Game.Seconds(1);
+		Game.Seconds(0.75f);
 		Assert.True(intro.audio.isPlaying);
-		Game.Seconds(1.5f);
+		Game.Seconds(1.75f);
 		Assert.Equal("_Demo", Application.loadedLevelName);
 		Game.Until(() => Application.loadedLevelName == "_Title", 90);
 	}

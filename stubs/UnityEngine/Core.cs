@@ -275,7 +275,7 @@ namespace UnityEngine
 			objects.Clear(); pendingDestroy.Clear(); coroutines.Clear(); pendingLevel = null;
 			Exceptions.Clear(); Physics.Reset(); Time.Reset(); Input.Reset(); GUI.Reset();
 			Application.Reset(); Resources.Reset(); Screen.SetResolution(1024, 768, false);
-			AudioListener.volume = 1;
+			AudioListener.volume = 1; Media.clock = 0;
 		}
 
 		public static void RegisterScene(string name, Action builder) { scenes[name] = builder; }
