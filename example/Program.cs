@@ -52,7 +52,8 @@ public static class Program
 		{
 			case "frames": Engine.Frames(Count(w, 1, 1)); break;
 			case "click":
-				GUI.Click(string.Join(" ", w.Skip(1)));
+				int nth = w.Count > 2 && Regex.IsMatch(w[^1], "^#[0-9]+$") ? int.Parse(w[^1].Substring(1)) : 0;
+				GUI.Click(string.Join(" ", w.Skip(1).Take(w.Count - (nth > 0 ? 2 : 1))), Math.Max(nth, 1));
 				Engine.Frame();
 				if (GUI.Pending) Console.WriteLine("no such button");
 				GUI.ClearPending();
@@ -73,7 +74,7 @@ public static class Program
 				break;
 			case "load": Engine.Load(w[1]); break;
 			case "quit": return false;
-			default: Console.WriteLine("commands: frames N, click TEXT, type LABEL TEXT, press NAME [FRAMES], axis NAME VALUE [FRAMES], load SCENE, quit"); break;
+			default: Console.WriteLine("commands: frames N, click TEXT [#N], type LABEL TEXT, press NAME [FRAMES], axis NAME VALUE [FRAMES], load SCENE, quit"); break;
 		}
 		return true;
 	}

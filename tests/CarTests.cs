@@ -162,6 +162,7 @@ public class CarTests
 		car.position = At("2");
 		Engine.Frames(3);
 		Assert.True(GameObject.Find("collectedError") != null);
+		Assert.Contains(GUI.Drawn, i => i.text == "collectedError");
 		Assert.Equal(1, GameManager.nextBubble);
 		Game.Seconds(0.6f);
 		car.position = At("1");

@@ -64,6 +64,7 @@ public class LevelPartsTests
 		var p4 = Part<Platform_04>("p4", Vector3.zero);
 		var p5 = Part<Platform_05>("p5", Vector3.zero);
 		Game.Until(() => p4.transform.localPosition.z <= -10.01181f, 8 * 60);
+		Assert.InRange(Time.time, 4.5f, 4.7f);
 		Assert.InRange(p5.transform.localPosition.y, -0.39f, -0.38f);
 		Game.Seconds(1.5f);
 		Assert.True(p4.transform.localPosition.z <= -10.01181f);

@@ -66,6 +66,7 @@ public class RoundTests
 		Game.Until(() => Application.loadedLevelName == "_Title");
 
 		Game.Round(3);
+		Assert.Empty(Engine.Exceptions);
 		for (int i = 1; i <= 11; i++) Assert.Equal(i.ToString(), GameObject.Find(i.ToString()).GetComponent<TextMesh>().text);
 		Assert.Null(GameObject.Find("_1to21"));
 		Assert.Equal(0, GameManager.num_bonuses);

@@ -370,6 +370,7 @@ namespace UnityEngine
 		}
 		static void Broadcast(string name)
 		{
+			if (name.EndsWith("Update")) StartNew();
 			foreach (var mb in Running()) if (mb.gameObject.activeInHierarchy && mb.enabled && !mb.destroyed) Call(mb, name);
 		}
 
@@ -414,11 +415,17 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.done);
 		}
 
+		/// <summary>Calls Start on every running behaviour that has not had it, before its first Update.</summary>
+		static void StartNew()
+		{
+			foreach (var mb in Running()) if (!mb.started) { mb.started = true; Call(mb, "Start"); }
+		}
+
 		/// <summary>Runs one frame: Start, fixed steps with physics, Update, coroutines, LateUpdate, OnGUI, then destroys and level loads.</summary>
 		public static void Frame()
 		{
 			Input.BeginFrame();
-			foreach (var mb in Running()) if (!mb.started) { mb.started = true; Call(mb, "Start"); }
+			StartNew();
 			float dt = frameTime * Time.timeScale;
 			while (Time.fixedTime + fixedStep <= Time.time + dt + 1e-6f && dt > 0)
 			{
@@ -426,8 +433,8 @@ namespace UnityEngine
 				Time.inFixed = true;
 				Broadcast("FixedUpdate");
 				Physics.Simulate(fixedStep);
-				Time.inFixed = false;
 				RunCoroutines(true);
+				Time.inFixed = false;
 			}
 			Time.time += dt;
 			Time.deltaTime = dt;

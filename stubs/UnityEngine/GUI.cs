@@ -1,6 +1,6 @@
 // Stand-in for the game engine's immediate-mode GUI, headless: every call records what a frame
-// draws (kind, text, style, rect) for the host to print; the host's queued clicks and typing
-// reach the matching buttons and text fields.
+// draws (kind, text, style, rect) for the host to print, with every enabled GUITexture; the host's
+// queued clicks and typing reach the matching buttons and text fields.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,7 +48,7 @@ namespace UnityEngine
 	{
 		static readonly GUISkin defaultSkin = new GUISkin { name = "default" };
 		static readonly List<GUIItem> frame = new List<GUIItem>();
-		static readonly List<string> clicks = new List<string>();
+		static readonly List<(string text, int skip)> clicks = new List<(string, int)>();
 		static readonly List<(string label, string text)> typing = new List<(string, string)>();
 		static readonly Stack<Vector2> groups = new Stack<Vector2>();
 		internal static string lastLabel;
@@ -62,14 +62,19 @@ namespace UnityEngine
 		public static List<GUIItem> Drawn = new List<GUIItem>();
 
 		internal static void Reset() { clicks.Clear(); typing.Clear(); Drawn = new List<GUIItem>(); frame.Clear(); }
-		/// <summary>Host side: the next enabled button whose text is (or starts with) this one returns true once.</summary>
-		public static void Click(string text) { clicks.Add(text); }
+		/// <summary>Host side: the nth button in drawing order whose text is (or starts with) this one returns true once, if enabled.</summary>
+		public static void Click(string text, int nth = 1) { clicks.Add((text, nth - 1)); }
 		/// <summary>Host side: the next text field drawn right after this label takes this text.</summary>
 		public static void Type(string label, string text) { typing.Add((label, text)); }
 		public static bool Pending { get { return clicks.Count > 0 || typing.Count > 0; } }
 		public static void ClearPending() { clicks.Clear(); typing.Clear(); }
 
-		internal static void BeginFrame() { frame.Clear(); }
+		/// <summary>Starts a frame's record with every enabled GUITexture of an active object.</summary>
+		internal static void BeginFrame()
+		{
+			frame.Clear(); BeginBehaviour();
+			foreach (var t in Object.FindObjectsOfType<GUITexture>()) if (t.enabled) DrawTexture(new Rect(), t.texture);
+		}
 		internal static void BeginBehaviour()
 		{
 			skin = defaultSkin; color = Color.white; depth = 0; enabled = true; changed = false;
@@ -84,9 +89,11 @@ namespace UnityEngine
 		}
 		internal static bool Clicked(string text)
 		{
-			if (!enabled || text == null) return false;
-			int i = clicks.FindIndex(c => text == c || text.StartsWith(c, StringComparison.Ordinal));
+			if (text == null) return false;
+			int i = clicks.FindIndex(c => text == c.text || text.StartsWith(c.text, StringComparison.Ordinal));
 			if (i < 0) return false;
+			if (clicks[i].skip > 0) { clicks[i] = (clicks[i].text, clicks[i].skip - 1); return false; }
+			if (!enabled) return false;
 			clicks.RemoveAt(i);
 			return true;
 		}
