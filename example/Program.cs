@@ -1,6 +1,6 @@
-// The host: plays the engine's part. It registers the scene builders, starts _Setup, reads
+// The host: plays the engine's part. It registers the scene builders, starts _Intro, reads
 // commands from standard input or a script file and prints the screen as text.
-// Settings (environment): WWW_BASE, PREFS (the PlayerPrefs file), SCREEN (WIDTHxHEIGHT), GFX_CARD.
+// Settings (environment): WWW_BASE, PREFS (the PlayerPrefs file), SCREEN (WIDTHxHEIGHT), GFX_CARD, GFX_VENDOR.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -20,11 +20,12 @@ public static class Program
 		string size = Environment.GetEnvironmentVariable("SCREEN");
 		if (size != null) { var wh = size.Split('x'); Screen.SetResolution(int.Parse(wh[0]), int.Parse(wh[1]), false); }
 		SystemInfo.graphicsDeviceName = Environment.GetEnvironmentVariable("GFX_CARD") ?? SystemInfo.graphicsDeviceName;
+		SystemInfo.graphicsDeviceVendor = Environment.GetEnvironmentVariable("GFX_VENDOR") ?? SystemInfo.graphicsDeviceVendor;
 		Debug.Logged += s => Console.WriteLine("log: " + s);
 		Application.Requested += s => Console.WriteLine("asked: " + s);
 		Engine.SceneLoaded += s => Console.WriteLine("== scene " + s + " ==");
 		Scenes.Register();
-		Engine.Load("_Setup");
+		Engine.Load("_Intro");
 		TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
 		string line;
 		while (!Application.quitRequested && (line = input.ReadLine()) != null)
@@ -39,14 +40,15 @@ public static class Program
 	}
 
 	/// <summary>Splits a command into words; "double quotes" keep spaces inside one word.</summary>
-	static List<string> Words(string line)
+	public static List<string> Words(string line)
 	{
 		return Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToList();
 	}
 
 	static int Count(List<string> w, int i, int def) { return w.Count > i ? int.Parse(w[i]) : def; }
 
-	static bool Run(List<string> w)
+	/// <summary>Runs one command; false to stop.</summary>
+	public static bool Run(List<string> w)
 	{
 		switch (w[0])
 		{
@@ -72,9 +74,18 @@ public static class Program
 				Input.SetAxis(w[1], float.Parse(w[2], CultureInfo.InvariantCulture), Count(w, 3, 1));
 				Engine.Frames(Count(w, 3, 1));
 				break;
+			case "hold":
+				if (w.Count > 3) Input.SetAxis(w[1], float.Parse(w[2], CultureInfo.InvariantCulture), int.Parse(w[3]));
+				else Input.Press(w[1], int.Parse(w[2]));
+				break;
+			case "mouse":
+				var go = GameObject.Find(w[1]);
+				if (go == null) Console.WriteLine("no such object");
+				else { Engine.Mouse(go, "OnMouse" + char.ToUpper(w[2][0]) + w[2].Substring(1)); Engine.Frame(); }
+				break;
 			case "load": Engine.Load(w[1]); break;
 			case "quit": return false;
-			default: Console.WriteLine("commands: frames N, click TEXT [#N], type LABEL TEXT, press NAME [FRAMES], axis NAME VALUE [FRAMES], load SCENE, quit"); break;
+			default: Console.WriteLine("commands: frames N, click TEXT [#N], type LABEL TEXT, press NAME [FRAMES], axis NAME VALUE [FRAMES], hold NAME [VALUE] FRAMES, mouse OBJECT enter|exit|down, load SCENE, quit"); break;
 		}
 		return true;
 	}

@@ -33,18 +33,28 @@ public static class Scenes
 		var go = Obj(name);
 		var p = go.AddComponent<ParticleEmitter>();
 		p.oneShot = true; p.maxEmission = burst; p.minEnergy = 0.5f; p.maxEnergy = 1f;
-		if (burst > 0) go.AddComponent<bonus_particles>();
+		if (name.StartsWith("teleport")) go.AddComponent<bonus_particles_teleport>(); else go.AddComponent<bonus_particles>();
 		Engine.Prefab(go);
 		return p;
 	}
 
 	public static void Register()
 	{
+		Engine.RegisterScene("_Intro", Intro);
 		Engine.RegisterScene("_Setup", Setup);
 		Engine.RegisterScene("_Demo", () => Obj("demo").AddComponent<demo>().mySkin = Skin);
 		Engine.RegisterScene("_Register", () => { var r = Obj("register").AddComponent<register>(); r.mySkin = Skin; r.mainTitle = Tex("mainTitle"); });
 		Engine.RegisterScene("_Title", Title);
 		Engine.RegisterScene("Level1", Level1);
+	}
+
+	static void Intro()
+	{
+		var go = Obj("IntroMovie");
+		go.AddComponent<AudioSource>().clip = Clip("intro", 3);
+		go.AddComponent<GUITexture>().texture = new MovieTexture { name = "intro_movie", duration = 3 };
+		var intro = go.AddComponent<PlayIntroMovie>();
+		intro.levelToLoad = "_Setup"; intro.levelLoadDelay = 0.5f;
 	}
 
 	static void Setup()
@@ -120,6 +130,7 @@ public static class Scenes
 		cam.AddComponent<Camera>();
 		cam.AddComponent<GlowEffect>(); cam.AddComponent<MotionBlur>();
 		var follow = cam.AddComponent<SmoothFollow>();
+		follow.mask = 1 << 16;
 		follow.myTemp = Obj("CamTemp", 0, 20, -10, cam.transform).transform;
 		var camCollider = Obj("CamCollider", 0, 0, 0, cam.transform).AddComponent<SphereCollider>();
 		camCollider.radius = 0.3f;
@@ -133,7 +144,7 @@ public static class Scenes
 		t.bonus_1to41 = Bubble();
 		t.bon_nitro = Bonus("bon_nitro"); t.bon_teleport = Bonus("bon_teleport"); t.bon_mirror = Bonus("bon_mirror");
 		t.bon_superjump = Bonus("bon_superjump"); t.bon_gravity = Bonus("bon_gravity"); t.bon_slider = Bonus("bon_slider");
-		t.pause_gui = Tex("pause"); t.teleport = Teleport(); t.teleport_particle = Particles("teleport_particles", 0);
+		t.pause_gui = Tex("pause"); t.teleport = Teleport(); t.teleport_particle = Particles("teleport_particles", 200);
 		t.p_Gravity = Tex("p_Gravity"); t.p_Superjump = Tex("p_Superjump"); t.p_Nitro = Tex("p_Nitro"); t.p_Mirror = Tex("p_Mirror"); t.p_Teleport = Tex("p_Teleport"); t.p_Slider = Tex("p_Slider");
 
 		var hud = Obj("HUD").AddComponent<powerup_manager>();
@@ -211,17 +222,22 @@ public static class Scenes
 		car.frontWheelSteering = true; car.rearWheelDrive = true;
 		car.minSteeringAngle = 10; car.maxSteeringAngle = 35;
 		car.motorDrag = 1; car.maxAcceleration = 20; car.maxMotorSpeed = 40; car.minTorque = 30; car.maxTorque = 300;
-		car.centerOfMass = new Vector3(0, -0.3f, 0);
+		car.centerOfMass = new Vector3(0, -0.8f, 0);
 		car.com_wheelie = Obj("com_wheelie", 0, -0.3f, -1.2f, T).transform;
 		bool trike = name == "Car_Trike";
 		car.wheelFL = Wheel(car, "Wheel_FL", -0.8f, 1.2f, true);
 		car.wheelFR = Wheel(car, "Wheel_FR", 0.8f, 1.2f, true);
 		car.wheelBL = Wheel(car, "Wheel_BL", trike ? 0 : -0.8f, -1.2f, true);
 		if (!trike) car.wheelBR = Wheel(car, "Wheel_BR", 0.8f, -1.2f, true);
+		else
+		{
+			var centre = car.wheelBL.GetComponent<Wheel>();
+			centre.suspensionForce *= 2; centre.suspensionDamp *= 2; centre.sidewaysFriction *= 2; centre.forwardFriction *= 2;
+		}
 		if (name == "Car_Truck")
 		{
 			var middle = Obj("Wheel_Middle", -0.8f, -0.2f, 0, T).AddComponent<Wheel_Truck_Middle>();
-			middle.wheel_to_match = car.wheelBL;
+			middle.wheel_to_match = car.wheelBL.Find("Graphic");
 			Obj("CarPartiles_Wheels", 0, 0, 0, Obj("Graphic", 0, 0, 0, middle.transform).transform).AddComponent<ParticleEmitter>().emit = false;
 		}
 		TrailRenderer Trail(string n) { var tr = Obj(n, 0, -0.6f, 0, T).AddComponent<TrailRenderer>(); return tr; }
@@ -257,8 +273,9 @@ public static class Scenes
 		car.camPOV = Obj("camPOV", 0, 1, 0.5f, T).transform;
 		car.camTARGET = Obj("camTARGET", 0, 1, 0, T).transform;
 		car.camParent = Obj("camParent", 0, 0, 0, T).transform;
-		car.camFollow = Obj("camFollow", 0, 1.5f, -4, car.camParent).transform;
-		car.camLook = Obj("camLook", 0, 0, 8, car.camParent).transform;
+		car.camParent.localRotation = Quaternion.LookRotation(Vector3.up, Vector3.right);
+		car.camFollow = Obj("camFollow", -4, 0, 1.5f, car.camParent).transform;
+		car.camLook = Obj("camLook", 8, 0, 0, car.camParent).transform;
 		var probe = go.AddComponent<LightProbe>();
 		probe.probeTransform = T; probe.colorTargetParts = new[] { go.renderer }; probe.rayMask = 1 << 16;
 		var mirror = Obj("Mirror", 0, 1, -1, T);

@@ -236,6 +236,7 @@ public class Car : MonoBehaviour {
 		highSpeed = GameManager.opt_highspeed;
 		cansuperspin = true;
 		superspinout.active = false;
+		trickmaster.active = false;
 		if (GameManager.instance.can_sfx()) audio_engine.Play();
 		nextHardReset = Time.fixedTime + 30.0f;
 	}

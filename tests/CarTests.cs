@@ -33,6 +33,7 @@ public class CarTests
 		Assert.True(Logic.audio_brakes.isPlaying);
 		Engine.Frames(30);
 		Assert.False(skid.GetComponent<WheelSkids>().emit);
+		Assert.True(car.up.y > 0.9f && car.position.y > 0.4f, "upright after braking " + car.up);
 	}
 
 	[Fact]
@@ -108,10 +109,7 @@ public class CarTests
 		Game.Round(0);
 		Game.Seconds(1);
 		var body = Game.Car.rigidbody;
-		Input.Press("left shift", 240);
-		Input.Press("up", 240);
-		Input.SetAxis("Vertical", 1, 240);
-		Engine.Frames(25);
+		foreach (var command in new[] { "hold LeftShift 240", "hold up 240", "hold Vertical 1 240", "frames 25" }) Program.Run(Program.Words(command));
 		Assert.True(body.centerOfMass.z < -0.3f);
 		Assert.True(body.mass > Logic.myMass + 2);
 		Game.Until(() => GameManager.Wheelie == 1, 200);

@@ -15,8 +15,8 @@ public static class Game
 {
 	static WebServer web;
 
-	/// <summary>Starts _Setup on a new PlayerPrefs file and runs frames until the demo screen is up.</summary>
-	public static void Start(Action before = null, bool wait = true)
+	/// <summary>Starts a scene (_Setup) on a new PlayerPrefs file and runs frames until the next one is up.</summary>
+	public static void Start(Action before = null, bool wait = true, string scene = "_Setup")
 	{
 		web?.Stop(); web = null;
 		WWW.Base = "http://127.0.0.1:9";
@@ -28,8 +28,8 @@ public static class Game
 		UnityEngine.Random.seed = 1;
 		before?.Invoke();
 		Scenes.Register();
-		Engine.Load("_Setup");
-		if (wait) Until(() => Application.loadedLevelName != "_Setup");
+		Engine.Load(scene);
+		if (wait) Until(() => Application.loadedLevelName != scene);
 	}
 
 	static readonly System.Collections.Generic.Dictionary<FieldInfo, object> initial = new System.Collections.Generic.Dictionary<FieldInfo, object>();

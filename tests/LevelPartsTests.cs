@@ -208,6 +208,11 @@ public class LevelPartsTests
 		Assert.NotNull(GameObject.Find("green_particles(Clone)"));
 		Game.Seconds(2);
 		Assert.Null(GameObject.Find("green_particles(Clone)"));
+		Game.Car.transform.position = GameObject.Find("bonus_teleport").transform.position;
+		Engine.Frames(3);
+		Assert.NotNull(GameObject.Find("teleport_particles(Clone)"));
+		Game.Seconds(2);
+		Assert.Null(GameObject.Find("teleport_particles(Clone)"));
 
 		Engine.Load("_Title");
 

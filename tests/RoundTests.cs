@@ -17,6 +17,7 @@ public class RoundTests
 		Game.Until(() => GUI.Drawn.Any(i => i.text == "countdown_e_1"));
 		Assert.False(GameManager.can_start);
 		Game.Until(() => GameManager.can_start);
+		Assert.DoesNotContain(GUI.Drawn, i => i.text == "trickmaster");
 		var car = Game.Car.transform;
 		float z = car.position.z;
 		Input.SetAxis("Vertical", 1, 300);
@@ -138,6 +139,8 @@ public class RoundTests
 		Assert.Contains(GUI.Drawn, i => i.style == "outofarena");
 		Game.Until(() => car.position.y > -1, 200);
 		Assert.Equal(At("spawn").x, car.position.x, 1);
+		Game.Seconds(2);
+		Assert.Null(GameObject.Find("teleport_particles(Clone)"));
 	}
 
 	[Fact]

@@ -6,31 +6,23 @@ public class ToolsTests
 {
 	static PlayIntroMovie Intro()
 	{
-		PlayIntroMovie intro = null;
-		Engine.Build(() =>
-		{
-			var go = new GameObject("Intro");
-			go.AddComponent<AudioSource>().clip = new AudioClip("intro", 0.5f);
-			go.AddComponent<GUITexture>().texture = new MovieTexture { duration = 2 };
-			intro = go.AddComponent<PlayIntroMovie>();
-			intro.levelToLoad = "_Title"; intro.levelLoadDelay = 1;
-		});
-		return intro;
+		Game.Start(wait: false, scene: "_Intro");
+		return Object.FindObjectsOfType<PlayIntroMovie>().Single();
 	}
 
 	[Fact]
 	public void IntroMoviePlaysWithSoundThenLoadsTheLevel()
 	{
-		Game.Start();
 		var intro = Intro();
 		Engine.Frame();
 		Assert.True(((MovieTexture)intro.guiTexture.texture).isPlaying);
 		Assert.True(intro.audio.isPlaying);
-		Game.Seconds(0.75f);
+		Game.Seconds(1.5f);
 		Assert.True(intro.audio.isPlaying);
 		Game.Seconds(1.75f);
-		Assert.Equal("_Demo", Application.loadedLevelName);
-		Game.Until(() => Application.loadedLevelName == "_Title", 90);
+		Assert.Equal("_Intro", Application.loadedLevelName);
+		Game.Until(() => Application.loadedLevelName == "_Setup", 30);
+		Game.Until(() => Application.loadedLevelName == "_Demo");
 	}
 
 	[Fact]
@@ -38,11 +30,10 @@ public class ToolsTests
 	{
 		foreach (var key in new[] { "mouse 0", "return", "enter", "escape" })
 		{
-			Game.Start();
 			Intro();
 			Engine.Frame();
 			Game.Press(key);
-			Assert.Equal("_Title", Application.loadedLevelName);
+			Assert.NotEqual("_Intro", Application.loadedLevelName);
 		}
 	}
 
@@ -54,8 +45,6 @@ public class ToolsTests
 		Assert.Equal("FPS: 60", GameManager.fps);
 
 		DepthOfFieldEffect dof = null;
-		QuitButtonTwo quit = null;
-		ButtonStates states = null;
 		Engine.Build(() =>
 		{
 			new GameObject("clock").AddComponent<DateAndTime>();
@@ -63,11 +52,6 @@ public class ToolsTests
 			var cam = new GameObject("dof");
 			dof = cam.AddComponent<DepthOfFieldEffect>();
 			cam.AddComponent<DOFGui>();
-			var button = new GameObject("quit");
-			button.AddComponent<GUITexture>();
-			states = button.AddComponent<ButtonStates>();
-			states.normal = new Texture2D(1, 1) { name = "normal" }; states.over = new Texture2D(1, 1) { name = "over" };
-			quit = button.AddComponent<QuitButtonTwo>();
 		});
 		Input.SetAxis("JRX05", 0.5f, 2);
 		Input.Press("2", 150);
@@ -83,11 +67,13 @@ public class ToolsTests
 		Engine.Frames(30);
 		Assert.Equal(7.5f, dof.focalRange, 1);
 
-		Engine.Mouse(states.gameObject, "OnMouseEnter");
-		Assert.Equal("over", states.guiTexture.texture.name);
-		Engine.Mouse(states.gameObject, "OnMouseExit");
-		Assert.Equal("normal", states.guiTexture.texture.name);
-		Engine.Mouse(quit.gameObject, "OnMouseDown");
+		Engine.Load("_Title");
+		var quit = GameObject.Find("QuitButton").guiTexture;
+		Program.Run(Program.Words("mouse QuitButton enter"));
+		Assert.Equal("quit_over", quit.texture.name);
+		Program.Run(Program.Words("mouse QuitButton exit"));
+		Assert.Equal("quit_normal", quit.texture.name);
+		Program.Run(Program.Words("mouse QuitButton down"));
 		Assert.True(Application.quitRequested);
 
 		Assert.Equal("hi\n", HSQuery.shell("echo", "hi"));

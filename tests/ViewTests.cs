@@ -70,6 +70,8 @@ public class ViewTests
 		Assert.True(arrow.gameObject.active);
 		Assert.Equal(0.8f, arrow.renderer.material.color.a, 2);
 		float x = arrow.localPosition.x;
+		var view = Game.Car.transform.InverseTransformPoint(timer.follow.transform.position);
+		Assert.True(view.z < -6 && Mathf.Abs(view.x) < 1, "view 1 at " + view);
 		Game.Press("Change Camera");
 		Assert.Equal(2, timer.follow.cam);
 		Game.Seconds(0.5f);
