@@ -174,6 +174,7 @@ public class GameManager : MonoBehaviour {
 
 		if( DEMO ) {
 			isInternet = false;
+			if (opt_gamepad) GamepadController.enableGamepad(); else GamepadController.disableGamepad();
 			//persistant
 			DontDestroyOnLoad (this);
 			DontDestroyOnLoad (audioclip);

@@ -85,7 +85,7 @@ public class demo : UnityEngine.MonoBehaviour
 
     /// <summary>
     /// "IN" takes fader from 1 to 0 and "OUT" or "REGISTER" from 0 to 1 at twice the frame time, so
-    /// each fade lasts about half a second; any other value does nothing.
+    /// each fade lasts about half a second; "IN" stops once a button is pressed; any other value does nothing.
     /// </summary>
     public virtual IEnumerator doFader(string dir)
     {
@@ -93,7 +93,7 @@ public class demo : UnityEngine.MonoBehaviour
         {
             fader = 1;
 
-            while (fader > 0)
+            while (fader > 0 && okToClick)
             {
                 fader = fader - (UnityEngine.Time.deltaTime * 2);
                 yield return null;

@@ -132,7 +132,7 @@ public class gameTimer : UnityEngine.MonoBehaviour
         // 0.2 (slow motion).
         UnityEngine.Time.timeScale = 1;
         tscale = 1;
-        // A round starts its own timer, counters and power-ups; mode 5 counts down from gameTime.
+        // A round starts its own timer, counters, power-ups and gravity; mode 5 counts down from gameTime.
         GameManager.can_start = false;
         GameManager.gameTimer = GameManager.gameModeNum == 5 ? GameManager.gameTime : 0;
         if (GameManager.gameModeNum == 1) GameManager.speedScore = 100000;
@@ -140,6 +140,7 @@ public class gameTimer : UnityEngine.MonoBehaviour
         GameManager.bubbleCount = GameManager.hangTime = GameManager.superSpin = GameManager.Wheelie = 0;
         GameManager.bon100 = GameManager.bon500 = GameManager.bon5000 = GameManager.hardtoreach_num = GameManager.outofarena_num = 0;
         GameManager.nitroEnabled = GameManager.mirrorEnabled = GameManager.superjumpEnabled = GameManager.teleportEnabled = GameManager.gravityEnabled = GameManager.sliderEnabled = false;
+        UnityEngine.Physics.gravity = new UnityEngine.Vector3(0, -9.81f, 0);
         int state = GameManager.gameModeNum;
         if (state == 0)
         {
@@ -1280,6 +1281,7 @@ public class gameTimer : UnityEngine.MonoBehaviour
         if ((Boo.Lang.Runtime.RuntimeServices.EqualityOperator(level, "_Scores")))
         {
             GameManager.showTrophy = true;
+            if (GameManager.instance.CheckScores()) GameManager.instance.UpdateScores(GameManager.uname);
         }
         UnityEngine.Application.LoadLevel("_Title");
     }

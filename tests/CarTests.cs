@@ -150,6 +150,9 @@ public class CarTests
 			Take(b);
 		Assert.Equal(3 * 100 + 500 + 5000, GameManager.genScore);
 		Assert.Equal(new[] { 3, 1, 2 }, new[] { GameManager.bon100, GameManager.bon500, GameManager.bon5000 });
+		Engine.Load("Level1");
+		Engine.Frame();
+		Assert.Equal(-9.81f, Physics.gravity.y, 2);
 	}
 
 	[Fact]

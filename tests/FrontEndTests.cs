@@ -75,7 +75,7 @@ public class FrontEndTests
 	{
 		WebServer web = null;
 		Game.Start(() => web = Game.Web(price: "19.99"));
-		Game.Seconds(1);
+		Engine.Frames(5);
 		Assert.True(Game.Shows("Buy this game for $19.99"));
 		Game.Click("Buy this game for $19.99");
 		Assert.True(Game.Asked("url http://games.studio-site.example/"));

@@ -126,12 +126,12 @@ public class GameManagerTests
 		Engine.Quit();
 		Assert.False(music.isPlaying);
 
-		Game.Press("ToggleSound");
-		Engine.Frames(2);
-		Assert.Equal(0, AudioListener.volume);
-		Game.Press("ToggleSound");
-		Engine.Frames(2);
-		Assert.Equal(1, AudioListener.volume);
+		foreach (float volume in new[] { 0f, 1f, 0f, 1f })
+		{
+			Game.Press("ToggleSound");
+			Assert.Equal(volume, AudioListener.volume);
+			Engine.Frame();
+		}
 	}
 
 	[Fact]

@@ -79,9 +79,11 @@ public class GamepadTests
 		Game.Seconds(1);
 		Assert.False(Game.Shows("Jump"));
 
-		GameManager.instance.GPC.StartCoroutine(GameManager.instance.GPC.showGamepad(true));
-		Engine.Frame();
+		Game.Round(0, () => { PlayerPrefs.SetInt("opt_gamepad", 1); PlayerPrefs.SetInt("axisAccel", 2); PlayerPrefs.SetInt("axisSteer", 1); });
 		Assert.True(Game.Shows("Input set to GamePad..."));
+		Input.SetAxis("02", -1, 120);
+		Game.Seconds(2);
+		Assert.True(Game.Car.GetComponent<Car>().myRM > 5);
 	}
 
 	[Fact]

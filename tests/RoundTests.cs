@@ -30,6 +30,9 @@ public class RoundTests
 		Assert.Contains(GUI.Drawn, i => i.style == "well_done");
 		Game.Until(() => Application.loadedLevelName == "_Title");
 		Assert.Empty(Engine.Exceptions);
+		Engine.Load("Level1");
+		Game.Seconds(1);
+		Assert.Contains(GUI.Drawn, i => i.text == "100");
 	}
 
 	[Fact]
