@@ -39,12 +39,10 @@ public class GamepadTests
 		Input.SetAxis("05", -1, 5);
 		Engine.Frames(2);
 		Game.Click("Left/Right");
-		GUI.Click("Left/Right", 2);
-		Engine.Frame();
+		Program.Run(Program.Words("click Left/Right #2"));
 		Input.SetAxis("06", 1, 5);
 		Engine.Frames(2);
-		GUI.Click("Left/Right", 2);
-		Engine.Frame();
+		Program.Run(Program.Words("click Left/Right #2"));
 		Assert.Equal(6, PlayerPrefs.GetInt("axisSpinX"));
 		Assert.Equal(3, PlayerPrefs.GetInt("axisAccel"));
 		Assert.StartsWith("99_99,99_99,99_99,5_333,", PlayerPrefs.GetString("GamePadInputSettings"));

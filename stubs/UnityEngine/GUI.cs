@@ -62,7 +62,7 @@ namespace UnityEngine
 		public static List<GUIItem> Drawn = new List<GUIItem>();
 
 		internal static void Reset() { clicks.Clear(); typing.Clear(); Drawn = new List<GUIItem>(); frame.Clear(); }
-		/// <summary>Host side: the nth button in drawing order whose text is (or starts with) this one returns true once, if enabled.</summary>
+		/// <summary>Host side: a button whose text is (or starts with) this one returns true once: the next enabled one, or the nth in drawing order.</summary>
 		public static void Click(string text, int nth = 1) { clicks.Add((text, nth - 1)); }
 		/// <summary>Host side: the next text field drawn right after this label takes this text.</summary>
 		public static void Type(string label, string text) { typing.Add((label, text)); }
