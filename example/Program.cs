@@ -54,8 +54,9 @@ public static class Program
 		{
 			case "frames": Engine.Frames(Count(w, 1, 1)); break;
 			case "click":
-				int nth = w.Count > 2 && Regex.IsMatch(w[^1], "^#[0-9]+$") ? int.Parse(w[^1].Substring(1)) : 0;
-				GUI.Click(string.Join(" ", w.Skip(1).Take(w.Count - (nth > 0 ? 2 : 1))), Math.Max(nth, 1));
+				int nth = 1;
+				if (w.Count > 2 && Regex.IsMatch(w[^1], "^#[1-9][0-9]*$")) { nth = int.Parse(w[^1].Substring(1)); w.RemoveAt(w.Count - 1); }
+				GUI.Click(string.Join(" ", w.Skip(1)), nth);
 				Engine.Frame();
 				if (GUI.Pending) Console.WriteLine("no such button");
 				GUI.ClearPending();

@@ -370,8 +370,9 @@ namespace UnityEngine
 		}
 		static void Broadcast(string name)
 		{
-			if (name.EndsWith("Update")) StartNew();
-			foreach (var mb in Running()) if (mb.gameObject.activeInHierarchy && mb.enabled && !mb.destroyed) Call(mb, name);
+			var running = Running();
+			if (name.EndsWith("Update")) StartNew(running);
+			foreach (var mb in running) if (mb.gameObject.activeInHierarchy && mb.enabled && !mb.destroyed) Call(mb, name);
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -415,17 +416,17 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.done);
 		}
 
-		/// <summary>Calls Start on every running behaviour that has not had it, before its first Update.</summary>
-		static void StartNew()
+		/// <summary>Calls Start on each of these behaviours that has not had it, before its first Update.</summary>
+		static void StartNew(IEnumerable<MonoBehaviour> running)
 		{
-			foreach (var mb in Running()) if (!mb.started) { mb.started = true; Call(mb, "Start"); }
+			foreach (var mb in running) if (!mb.started) { mb.started = true; Call(mb, "Start"); }
 		}
 
 		/// <summary>Runs one frame: Start, fixed steps with physics, Update, coroutines, LateUpdate, OnGUI, then destroys and level loads.</summary>
 		public static void Frame()
 		{
 			Input.BeginFrame();
-			StartNew();
+			StartNew(Running());
 			float dt = frameTime * Time.timeScale;
 			while (Time.fixedTime + fixedStep <= Time.time + dt + 1e-6f && dt > 0)
 			{
