@@ -10,6 +10,8 @@ public class Level4_Punch : MonoBehaviour {
 		// Plays the animation on the root object, so it runs even when the trigger sits on a child
 		// collider.
 		this.transform.root.animation.Play();
+		// Only objects whose root has a rigidbody are pushed.
+		if (!other.transform.root.rigidbody) return;
 		int vel_var = -50;
 		Vector3 tempVelVar1 = other.transform.root.rigidbody.velocity;
 		float newZ;

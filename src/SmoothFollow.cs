@@ -194,7 +194,6 @@ public class SmoothFollow : MonoBehaviour
 			GameManager.instance.playMenuSound("Start");
 			// Cycles 1, 2, 3, 1.
 			if (cam < 3) cam = cam + 1; else cam = 1;
-			float tempdistance;
 			bool locked;
 			bool cam3_lock;
 			if (cam == 1)
@@ -213,7 +212,7 @@ public class SmoothFollow : MonoBehaviour
 			{
 				targetHeight = 7f;
 				distance = 6f;
-				tempdistance = distance;
+				tempdist = distance;
 				height = 7f;
 				// Starts at full height and distance; cam 2 then shrinks them on obstruction.
 				tempheight = height;

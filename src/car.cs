@@ -876,17 +876,17 @@ public class Car : MonoBehaviour {
 		if (GameManager.instance.can_sfx()) {
 			switch (from) {
 			    case "big":
-					r = UnityEngine.Random.Range(0, crashSoundsBig.Length - 1);
+					r = UnityEngine.Random.Range(0, crashSoundsBig.Length);
 					audio_crash.clip = crashSoundsBig[r];
 					break;
 				
 			    case "med":
-					r = UnityEngine.Random.Range(0, crashSoundsMed.Length - 1);
+					r = UnityEngine.Random.Range(0, crashSoundsMed.Length);
 					audio_crash.clip = crashSoundsMed[r];
 					break;
 				    
 				case "sma":
-					r = UnityEngine.Random.Range(0, crashSoundsSmall.Length - 1);
+					r = UnityEngine.Random.Range(0, crashSoundsSmall.Length);
 					audio_crash.clip = crashSoundsSmall[r];
 					break;
 				    

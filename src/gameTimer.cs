@@ -453,6 +453,8 @@ public class gameTimer : UnityEngine.MonoBehaviour
                 GameManager.instance.playMenuSound("ESC");
             }
             GameManager.instance.music_volume(GameManager.opt_volume);
+            // Leaving fades on game time, so it lets a pause's time run again.
+            if (GameManager.pausing) tscale = 1;
             // Before the countdown finishes, Escape loads the title at once without a fade.
             if (!(GameManager.can_start))
             {
@@ -491,12 +493,12 @@ public class gameTimer : UnityEngine.MonoBehaviour
                 if (GameManager.pausing)
                 {
                     GameManager.pausing = false;
-                    UnityEngine.Time.timeScale = 1;
+                    UnityEngine.Time.timeScale = tscale = 1;
                 }
                 else
                 {
                     GameManager.pausing = true;
-                    UnityEngine.Time.timeScale = 0;
+                    UnityEngine.Time.timeScale = tscale = 0;
                 }
             }
             if (UnityEngine.Input.GetButtonDown("Screengrab"))
@@ -603,20 +605,18 @@ public class gameTimer : UnityEngine.MonoBehaviour
                     else
                     {
                         GameManager.gameTimer -= UnityEngine.Time.deltaTime;
-                        // The beep plays while the timer is strictly between 59.8 and 60.2. This
-                        // window spans about 0.4 seconds of game time, so it can match on several
-                        // frames in a row.
-                        if (!(GameManager.gameTimer >= 60.2f) && !(GameManager.gameTimer <= 59.8f) && GameManager.instance.can_sfx())
+                        // The beep plays once, on the frame the timer drops below 60, and again below 30.
+                        if (GameManager.gameTimer < 60 && GameManager.gameTimer + UnityEngine.Time.deltaTime >= 60 && GameManager.instance.can_sfx())
                         {
                             ((UnityEngine.Component)this).audio.PlayOneShot(audio_countdown_beep);
                         }
-                        if (!(GameManager.gameTimer >= 30.2f) && !(GameManager.gameTimer <= 29.8f) && GameManager.instance.can_sfx())
+                        if (GameManager.gameTimer < 30 && GameManager.gameTimer + UnityEngine.Time.deltaTime >= 30 && GameManager.instance.can_sfx())
                         {
                             ((UnityEngine.Component)this).audio.PlayOneShot(audio_countdown_beep);
                         }
                         // Unlike the 60 s and 30 s beeps, the 10 s warning goes through playSound.
                         // That call ducks the music until the clip ends.
-                        if (!(GameManager.gameTimer >= 10.2f) && !(GameManager.gameTimer <= 9.8f) && GameManager.instance.can_sfx())
+                        if (GameManager.gameTimer < 10 && GameManager.gameTimer + UnityEngine.Time.deltaTime >= 10 && GameManager.instance.can_sfx())
                         {
                             StartCoroutine_Auto(playSound(audio_a10sec));
                         }

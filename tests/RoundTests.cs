@@ -110,6 +110,7 @@ public class RoundTests
 		float t = GameManager.gameTimer;
 		Game.Seconds(1);
 		Assert.Equal(t, GameManager.gameTimer);
+		Assert.Equal(0, Time.timeScale);
 		Game.Press("Pause");
 		Assert.False(GameManager.pausing);
 		Input.Press("Slowmo", 10);
@@ -125,9 +126,11 @@ public class RoundTests
 		Assert.Equal(2, timer.follow.cam);
 		Game.Press("Screengrab");
 		Assert.True(Game.Asked("screenshot "));
+		Game.Press("Pause");
 		Game.Press("escape");
 		Game.Seconds(0.5f);
 		Assert.Contains(GUI.Drawn, i => i.style == "game_cancelled");
+		Game.Until(() => Application.loadedLevelName == "_Title");
 	}
 
 	[Fact]

@@ -184,6 +184,7 @@ namespace UnityEngine
 		public static float Abs(float v) { return Math.Abs(v); }
 		public static int Abs(int v) { return Math.Abs(v); }
 		public static float Round(float v) { return (float)Math.Round(v, MidpointRounding.ToEven); }
+		public static int CeilToInt(float v) { return (int)Math.Ceiling(v); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
 	}
 
