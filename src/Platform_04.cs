@@ -15,14 +15,12 @@ public class Platform_04 : MonoBehaviour {
 			// The Lerp target (-10.012) lies just past this threshold. A Lerp only approaches its
 			// target, so aiming beyond the exit value lets the loop end.
 			while ( transform.localPosition.z > -10.01181f  ) {
-				float lerpedZ;
-				Vector3 tempVelVar1 = transform.localPosition;
-				float newZ;
+				Vector3 position = transform.localPosition;
 				// The factor starts tiny: with a 0.02 s step, 0.02 × 0.01 = 0.0002 of the
 				// remaining gap. Mathf.Lerp clamps the factor at 1, after which it snaps to the
 				// target.
-				tempVelVar1.z = (newZ = lerpedZ = Mathf.Lerp(transform.localPosition.z, -10.012f, Time.deltaTime * smoothTime));
-				Vector3 appliedZ = (transform.localPosition = tempVelVar1);
+				position.z = Mathf.Lerp(position.z, -10.012f, Time.deltaTime * smoothTime);
+				transform.localPosition = position;
 				smoothTime += Time.deltaTime;
 				yield return new WaitForFixedUpdate();
 			}
@@ -30,11 +28,9 @@ public class Platform_04 : MonoBehaviour {
 			smoothTime = 0.01f;
 			// The target 0.01 overshoots 0 for the same reason as above.
 			while ( transform.localPosition.z < 0  ) {
-				float lerpedZ;
-				Vector3 tempVelVar3 = transform.localPosition;
-				float newZ;
-				tempVelVar3.z = (newZ = lerpedZ = Mathf.Lerp(transform.localPosition.z, 0.01f, Time.deltaTime * smoothTime));
-				Vector3 appliedZ = (transform.localPosition = tempVelVar3);
+				Vector3 position = transform.localPosition;
+				position.z = Mathf.Lerp(position.z, 0.01f, Time.deltaTime * smoothTime);
+				transform.localPosition = position;
 				smoothTime += Time.deltaTime;
 				yield return new WaitForFixedUpdate();
 			}

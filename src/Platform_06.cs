@@ -10,11 +10,9 @@ public class Platform_06 : MonoBehaviour {
 		while ( true ) {
 			// The target -9.993 sits just past the threshold so the loop can exit.
 			while ( transform.localPosition.z > -9.992113f  ) {
-				float lerpedZ;
-				Vector3 tempVelVar1 = transform.localPosition;
-				float newZ;
-				tempVelVar1.z = (newZ = lerpedZ = Mathf.Lerp(transform.localPosition.z, -9.993f, Time.deltaTime * smoothTime));
-				Vector3 appliedZ = (transform.localPosition = tempVelVar1);
+				Vector3 position = transform.localPosition;
+				position.z = Mathf.Lerp(position.z, -9.993f, Time.deltaTime * smoothTime);
+				transform.localPosition = position;
 				smoothTime += Time.deltaTime;
 				yield return new WaitForFixedUpdate();
 			}
@@ -22,11 +20,9 @@ public class Platform_06 : MonoBehaviour {
 			smoothTime = 0.01f;
 			// The target -0.0048 sits just past -0.004976273 for the same reason.
 			while ( transform.localPosition.z < -0.004976273f  ) {
-				float lerpedZ;
-				Vector3 tempVelVar3 = transform.localPosition;
-				float newZ;
-				tempVelVar3.z = (newZ = lerpedZ = Mathf.Lerp(transform.localPosition.z, -0.0048f, Time.deltaTime * smoothTime));
-				Vector3 appliedZ = (transform.localPosition = tempVelVar3);
+				Vector3 position = transform.localPosition;
+				position.z = Mathf.Lerp(position.z, -0.0048f, Time.deltaTime * smoothTime);
+				transform.localPosition = position;
 				smoothTime += Time.deltaTime;
 				yield return new WaitForFixedUpdate();
 			}

@@ -10,11 +10,9 @@ public class Platform_07 : MonoBehaviour {
 		while ( true ) {
 			// This platform starts its cycle near z 0 and runs out to about 19.95 on the way back.
 			while ( transform.localPosition.z > -0.1038933f  ) {
-				float lerpedZ;
-				Vector3 tempVelVar1 = transform.localPosition;
-				float newZ;
-				tempVelVar1.z = (newZ = lerpedZ = Mathf.Lerp(transform.localPosition.z, -0.1039f, Time.deltaTime * smoothTime));
-				Vector3 appliedZ = (transform.localPosition = tempVelVar1);
+				Vector3 position = transform.localPosition;
+				position.z = Mathf.Lerp(position.z, -0.1039f, Time.deltaTime * smoothTime);
+				transform.localPosition = position;
 				smoothTime += Time.deltaTime;
 				yield return new WaitForFixedUpdate();
 			}
@@ -22,11 +20,9 @@ public class Platform_07 : MonoBehaviour {
 			smoothTime = 0.01f;
 			// The target 19.95 overshoots 19.94774 so the loop ends.
 			while ( transform.localPosition.z < 19.94774f  ) {
-				float lerpedZ;
-				Vector3 tempVelVar3 = transform.localPosition;
-				float newZ;
-				tempVelVar3.z = (newZ = lerpedZ = Mathf.Lerp(transform.localPosition.z, 19.95f, Time.deltaTime * smoothTime));
-				Vector3 appliedZ = (transform.localPosition = tempVelVar3);
+				Vector3 position = transform.localPosition;
+				position.z = Mathf.Lerp(position.z, 19.95f, Time.deltaTime * smoothTime);
+				transform.localPosition = position;
 				smoothTime += Time.deltaTime;
 				yield return new WaitForFixedUpdate();
 			}

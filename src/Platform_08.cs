@@ -10,11 +10,9 @@ public class Platform_08 : MonoBehaviour {
 		while ( true ) {
 			// The target -10.091 overshoots -10.09084 so the loop can end.
 			while ( transform.localPosition.z > -10.09084f  ) {
-				float lerpedZ;
-				Vector3 tempVelVar1 = transform.localPosition;
-				float newZ;
-				tempVelVar1.z = (newZ = lerpedZ = Mathf.Lerp(transform.localPosition.z, -10.091f, Time.deltaTime * smoothTime));
-				Vector3 appliedZ = (transform.localPosition = tempVelVar1);
+				Vector3 position = transform.localPosition;
+				position.z = Mathf.Lerp(position.z, -10.091f, Time.deltaTime * smoothTime);
+				transform.localPosition = position;
 				smoothTime += Time.deltaTime;
 				yield return new WaitForFixedUpdate();
 			}
@@ -22,11 +20,9 @@ public class Platform_08 : MonoBehaviour {
 			smoothTime = 0.01f;
 			// The target -0.0645 overshoots -0.0647428.
 			while ( transform.localPosition.z < -0.0647428f  ) {
-				float lerpedZ;
-				Vector3 tempVelVar3 = transform.localPosition;
-				float newZ;
-				tempVelVar3.z = (newZ = lerpedZ = Mathf.Lerp(transform.localPosition.z, -0.0645f, Time.deltaTime * smoothTime));
-				Vector3 appliedZ = (transform.localPosition = tempVelVar3);
+				Vector3 position = transform.localPosition;
+				position.z = Mathf.Lerp(position.z, -0.0645f, Time.deltaTime * smoothTime);
+				transform.localPosition = position;
 				smoothTime += Time.deltaTime;
 				yield return new WaitForFixedUpdate();
 			}

@@ -9,11 +9,9 @@ public class Platform_10 : MonoBehaviour {
 	public virtual IEnumerator move_platform () {
 		while ( true ) {
 			while ( transform.localPosition.z > -22.09f  ) {
-				float lerpedZ;
-				Vector3 tempVelVar1 = transform.localPosition;
-				float newZ;
-				tempVelVar1.z = (newZ = lerpedZ = Mathf.Lerp(transform.localPosition.z, -22.1f, Time.deltaTime * smoothTime));
-				Vector3 appliedZ = (transform.localPosition = tempVelVar1);
+				Vector3 position = transform.localPosition;
+				position.z = Mathf.Lerp(position.z, -22.1f, Time.deltaTime * smoothTime);
+				transform.localPosition = position;
 				smoothTime += Time.deltaTime;
 				yield return new WaitForFixedUpdate();
 			}
@@ -22,11 +20,9 @@ public class Platform_10 : MonoBehaviour {
 			smoothTime = 0.01f;
 			// The target 0.01 overshoots 0 so the loop exits.
 			while ( transform.localPosition.z < 0  ) {
-				float lerpedZ;
-				Vector3 tempVelVar3 = transform.localPosition;
-				float newZ;
-				tempVelVar3.z = (newZ = lerpedZ = Mathf.Lerp(transform.localPosition.z, 0.01f, Time.deltaTime * smoothTime));
-				Vector3 appliedZ = (transform.localPosition = tempVelVar3);
+				Vector3 position = transform.localPosition;
+				position.z = Mathf.Lerp(position.z, 0.01f, Time.deltaTime * smoothTime);
+				transform.localPosition = position;
 				smoothTime += Time.deltaTime;
 				yield return new WaitForFixedUpdate();
 			}

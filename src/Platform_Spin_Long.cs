@@ -6,7 +6,7 @@ public class Platform_Spin_Long : MonoBehaviour {
 		while ( true ) {
 			// The integer Random.Range excludes its maximum, so the wait is a whole 4 to 11
 			// seconds.
-			yield return new WaitForSeconds((float)(UnityEngine.Random.Range(4, 12)));
+			yield return new WaitForSeconds(Random.Range(4, 12));
 			// The check stops a spin that is still running from being restarted.
 			if ( !animation.isPlaying ) {
 				animation.Play();

@@ -6,7 +6,7 @@ public class Platform_Spin_Short : MonoBehaviour {
 		while ( true ) {
 			// The integer Random.Range excludes its maximum, so the wait is a whole 1 to 7
 			// seconds.
-			yield return new WaitForSeconds((float)(UnityEngine.Random.Range(1, 8)));
+			yield return new WaitForSeconds(Random.Range(1, 8));
 			// A running spin is left to finish rather than restarted.
 			if ( !animation.isPlaying ) {
 				animation.Play();
