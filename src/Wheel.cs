@@ -57,7 +57,7 @@ public class Wheel : MonoBehaviour {
 	int oldWheelie = 0;
 	Transform myT;
 	float TfrictionSmoothing;
-	 Vector3 ttt;
+	Vector3 suspensionVelocity;
 	
 	// BEGIN
 	void Start () {
@@ -85,10 +85,10 @@ public class Wheel : MonoBehaviour {
 			
 				if(mySkidMark) {
 					mySkidMark.localPosition = new Vector3(0,0,0);
-					var qq = mySkidMark.position;
+					Vector3 skidPosition = mySkidMark.position;
 					// Setting it 0.01 above the hit keeps the skid mark just over the surface.
-					qq.y = hit.point.y + 0.01f;
-					mySkidMark.position = qq;
+					skidPosition.y = hit.point.y + 0.01f;
+					mySkidMark.position = skidPosition;
 				}
 			}
 			
@@ -112,11 +112,11 @@ public class Wheel : MonoBehaviour {
 
 			//donut luck for the physicsmathmagic creator ^^
 			Vector3 velocityL_suspension = myT.InverseTransformDirection(pointVelocity);
-			Vector3 velocityD_suspension = (velocityL_suspension);
+			Vector3 velocityD_suspension = velocityL_suspension;
 			//remove moving directions
 			velocityD_suspension.z = velocityD_suspension.x = 0;
-			ttt = myT.TransformDirection(velocityD_suspension);
-			Vector3 damping = ttt * -suspensionDamp;
+			suspensionVelocity = myT.TransformDirection(velocityD_suspension);
+			Vector3 damping = suspensionVelocity * -suspensionDamp;
 			//my magic, deaf to anything else
 			
 			
@@ -131,7 +131,7 @@ public class Wheel : MonoBehaviour {
 			float targetFrictionF = Mathf.Lerp(forwardFriction,forwardSlipFriction,forwardSlip * forwardSlip);
 			// compressionFrictionFactor 0 ignores load, and 1 scales friction fully by
 			// distanceForce.
-			targetFrictionF = Mathf.Lerp(targetFrictionF, targetFrictionF*distanceForce*1, compressionFrictionFactor);
+			targetFrictionF = Mathf.Lerp(targetFrictionF, targetFrictionF*distanceForce, compressionFrictionFactor);
 			
 			usedForwardFriction = Mathf.Lerp(usedForwardFriction,targetFrictionF,TfrictionSmoothing);
 			
@@ -145,7 +145,7 @@ public class Wheel : MonoBehaviour {
 			float deltaX = velocityL.x;
 			
 			float targetFrictionS = Mathf.Lerp(sidewaysFriction,sidewaysSlipFriction,sideSlip * sideSlip);
-			targetFrictionS = Mathf.Lerp(targetFrictionS, targetFrictionS*distanceForce*1, compressionFrictionFactor);
+			targetFrictionS = Mathf.Lerp(targetFrictionS, targetFrictionS*distanceForce, compressionFrictionFactor);
 			
 			if(frictionSmoothing > 0) usedSideFriction = Mathf.Lerp(usedSideFriction, targetFrictionS, Time.deltaTime / frictionSmoothing); else usedSideFriction = targetFrictionS;
 			
@@ -160,10 +160,10 @@ public class Wheel : MonoBehaviour {
 			//visual dampening
 			Vector3 velocityL2 = velocityL_suspension;
 			velocityL2.x=velocityL2.z=0;
-			Vector3 TTTT = (myT.TransformDirection(velocityL2));
+			Vector3 dampingVelocity = myT.TransformDirection(velocityL2);
 			
 			
-			Vector3 damping2 = TTTT * -sidewaysDamp;
+			Vector3 damping2 = dampingVelocity * -sidewaysDamp;
 			
 			//apply forces, where wheel touches
 			parent.AddForceAtPosition(suspensionF+frictionF*GameManager.nitro+frictionS+damping+damping2, hit.point);
@@ -209,9 +209,9 @@ public class Wheel : MonoBehaviour {
 	/// <summary>
 	/// Turning off acts only while the trail is emitting.
 	/// </summary>
-	public void skidWheel(bool onnn) { //controling "skid sound"
+	public void skidWheel(bool on) { //controling "skid sound"
 		if(mySkidTrail) {
-			if(onnn) {
+			if(on) {
 				mySkidTrail.emitTime = 1;
 				mySkidTrail.emit = true;
 			} else if(mySkidTrail.emit) {

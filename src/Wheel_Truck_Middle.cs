@@ -10,11 +10,9 @@ public class Wheel_Truck_Middle : MonoBehaviour {
 
 	void Update () {
 		// Follows the matched wheel's position and rotation, shifted 0.05 along local z.
-		graphic.localPosition = wheel_to_match.localPosition;
-		var ttt = wheel_to_match.localPosition.z + 0.05f;
-		var ttt2 = graphic.localPosition;
-		ttt2.z = ttt;
-		graphic.localPosition = ttt2;
+		Vector3 position = wheel_to_match.localPosition;
+		position.z += 0.05f;
+		graphic.localPosition = position;
 		graphic.transform.rotation = wheel_to_match.rotation;
 		
 		if(GameManager.Wheelie > oldWheelie){
