@@ -159,25 +159,25 @@ public class SmoothFollow : MonoBehaviour
 				tempheight = UnityEngine.Mathf.Clamp(tempheight + Time.deltaTime, 4, height);
 				tempdist = UnityEngine.Mathf.Clamp(tempdist + (Time.deltaTime * 2), 0, distance);
 			}
-			float a = default(float);
-			// A sleeping rigidbody leaves a at 0, so the camera swings toward world yaw 0 rather
-			// than reading a zero velocity.
-			if (!targetRB.IsSleeping()) a = UnityEngine.Quaternion.LookRotation(targetRB.velocity).eulerAngles.y;
-			float b = target.position.y + tempheight;
-			float f = myT.eulerAngles.y;
-			float g = myT.position.y;
-			f = Mathf.LerpAngle(f, a, rotationDamping * Time.deltaTime);
-			g = Mathf.Lerp(g, b + hDiff, heightDamping * Time.deltaTime);
-			UnityEngine.Quaternion m = UnityEngine.Quaternion.Euler(0, f, 0);
-			UnityEngine.Vector3 o = targetCam.position;
-			UnityEngine.Vector3 r = o;
-			o.y += targetHeight;
-			o -= (m * Vector3.forward * tempdist);
-			myT.position = Vector3.Lerp(myT.position, o, Time.deltaTime * 6);
+			float wantedRotationAngle = 0;
+			// A sleeping rigidbody leaves the wanted angle at 0, so the camera swings toward world
+			// yaw 0 rather than reading a zero velocity.
+			if (!targetRB.IsSleeping()) wantedRotationAngle = Quaternion.LookRotation(targetRB.velocity).eulerAngles.y;
+			float wantedHeight = target.position.y + tempheight;
+			float currentRotationAngle = myT.eulerAngles.y;
+			float currentHeight = myT.position.y;
+			currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+			currentHeight = Mathf.Lerp(currentHeight, wantedHeight + hDiff, heightDamping * Time.deltaTime);
+			Quaternion currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
+			Vector3 wantedPosition = targetCam.position;
+			Vector3 lookTarget = wantedPosition;
+			wantedPosition.y += targetHeight;
+			wantedPosition -= currentRotation * Vector3.forward * tempdist;
+			myT.position = Vector3.Lerp(myT.position, wantedPosition, Time.deltaTime * 6);
 			Vector3 position = myT.position;
-			position.y = g;
+			position.y = currentHeight;
 			myT.position = position;
-			myT.LookAt(r);
+			myT.LookAt(lookTarget);
 		}
 		else if (cam == 3)
 		{
@@ -194,8 +194,6 @@ public class SmoothFollow : MonoBehaviour
 			GameManager.instance.playMenuSound("Start");
 			// Cycles 1, 2, 3, 1.
 			if (cam < 3) cam = cam + 1; else cam = 1;
-			bool locked;
-			bool cam3_lock;
 			if (cam == 1)
 			{
 				targetHeight = 1f;
@@ -204,8 +202,6 @@ public class SmoothFollow : MonoBehaviour
 				heightDamping = 10f;
 				rotationDamping = 10f;
 				turnFromInput = 25f;
-				locked = false;
-				cam3_lock = false;
 				myTemp.position = myT.position;
 			}
 			else if (cam == 2)
@@ -219,8 +215,6 @@ public class SmoothFollow : MonoBehaviour
 				heightDamping = 4f;
 				rotationDamping = 4f;
 				turnFromInput = 25f;
-				locked = false;
-				cam3_lock = false;
 			}
 			else if (cam == 3)
 			{
