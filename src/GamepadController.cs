@@ -112,7 +112,7 @@ public class GamepadController : MonoBehaviour
 
 	bool result;
 
-	int alp;
+	int axisNumber;
 
 	
 	
@@ -161,44 +161,44 @@ public class GamepadController : MonoBehaviour
 		if (setAxisAccel){
 			// Any axis pushed past 0.99 is taken; if several are, the highest number wins.
 			// Resetting the axes stops the same push from counting again.
-			for (alp = 1; alp < 9; alp++){
-				if (Mathf.Abs(Input.GetAxis("0" + alp)) > 0.99f){
-					axisAccel = alp;
+			for (axisNumber = 1; axisNumber < 9; axisNumber++){
+				if (Mathf.Abs(Input.GetAxis("0" + axisNumber)) > 0.99f){
+					axisAccel = axisNumber;
 					Input.ResetInputAxes();
 				}
 			}
 		}else if (setAxisSteer){
-			for (alp = 1; alp < 9; alp++){
-				if (Mathf.Abs(Input.GetAxis("0" + alp)) > 0.99f){
-					axisSteer = alp;
+			for (axisNumber = 1; axisNumber < 9; axisNumber++){
+				if (Mathf.Abs(Input.GetAxis("0" + axisNumber)) > 0.99f){
+					axisSteer = axisNumber;
 					Input.ResetInputAxes();
 				}
 			}
 		}else if (setAxisDriftX){
-			for (alp = 1; alp < 9; alp++){
-				if (Mathf.Abs(Input.GetAxis("0" + alp)) > 0.99f){
-					axisDriftX = alp;
+			for (axisNumber = 1; axisNumber < 9; axisNumber++){
+				if (Mathf.Abs(Input.GetAxis("0" + axisNumber)) > 0.99f){
+					axisDriftX = axisNumber;
 					Input.ResetInputAxes();
 				}
 			}
 		}else if (setAxisDriftY){
-			for (alp = 1; alp < 9; alp++){
-				if (Mathf.Abs(Input.GetAxis("0" + alp)) > 0.99f){
-					axisDriftY = alp;
+			for (axisNumber = 1; axisNumber < 9; axisNumber++){
+				if (Mathf.Abs(Input.GetAxis("0" + axisNumber)) > 0.99f){
+					axisDriftY = axisNumber;
 					Input.ResetInputAxes();
 				}
 			}
 		}else if (setAxisSpinX){
-			for (alp = 1; alp < 9; alp++){
-				if (Mathf.Abs(Input.GetAxis("0" + alp)) > 0.99f){
-					axisSpinX = alp;
+			for (axisNumber = 1; axisNumber < 9; axisNumber++){
+				if (Mathf.Abs(Input.GetAxis("0" + axisNumber)) > 0.99f){
+					axisSpinX = axisNumber;
 					Input.ResetInputAxes();
 				}
 			}
 		}else if (setAxisSpinY){
-			for (alp = 1; alp < 9; alp++){
-				if (Mathf.Abs(Input.GetAxis("0" + alp)) > 0.99f){
-					axisSpinY = alp;
+			for (axisNumber = 1; axisNumber < 9; axisNumber++){
+				if (Mathf.Abs(Input.GetAxis("0" + axisNumber)) > 0.99f){
+					axisSpinY = axisNumber;
 					Input.ResetInputAxes();
 				}
 			}
@@ -241,9 +241,8 @@ public class GamepadController : MonoBehaviour
 		
 		
 		if (showtimer > 0){
-			float alp = 0.7f;
 			Color newColor = GUI.color;
-			newColor.a = alp;
+			newColor.a = 0.7f;
 			GUI.color = newColor;
 			GUI.DrawTexture(new Rect(10, Screen.height - 42, 32, 32), showicon);
 			GUI.Label(new Rect(50, Screen.height - 42, 200, 32), showmessage, "gameoptions");
@@ -257,27 +256,27 @@ public class GamepadController : MonoBehaviour
 			GUI.BeginGroup(setupRect);
 			int i = 0;
 			int j = 10;
-			for (int newred = 0; newred < InputNames.Length; newred++){
+			for (int input = 0; input < InputNames.Length; input++){
 				// Only the selected input's button stays enabled; when nothing is selected, all
 				// are enabled, unless axis capture is running.
-				if (currentInput == newred || (currentInput == 99 && !setAxisAccel 
+				if (currentInput == input || (currentInput == 99 && !setAxisAccel 
 					&& !setAxisSteer && !setAxisSpinX && !setAxisSpinY && !setAxisDriftX && !setAxisDriftY)){
 					GUI.enabled = true;
 				}else{
 					GUI.enabled = false;
 				}
 
-				if (GUI.Button(new Rect(j, 85 + (i * 40), maxLength * 22, 34), InputNames[newred], "GP_Button")){
+				if (GUI.Button(new Rect(j, 85 + (i * 40), maxLength * 22, 34), InputNames[input], "GP_Button")){
 					GameManager.instance.playMenuSound("Normal");
-					if (currentInput == newred){
+					if (currentInput == input){
 						currentInput = 99;
 					}else{
-						currentInput = newred;
+						currentInput = input;
 					}
 				}
-				for (int newblue = 0; newblue < buttons.Length; newblue++){
-					if (buttons[newblue] == newred){
-						GUI.Label(new Rect((maxLength * 20) + j - 8, 85 + (i * 40), 140, 34), "Button #" + newblue, "GP_toggle");
+				for (int slot = 0; slot < buttons.Length; slot++){
+					if (buttons[slot] == input){
+						GUI.Label(new Rect((maxLength * 20) + j - 8, 85 + (i * 40), 140, 34), "Button #" + slot, "GP_toggle");
 					}
 				}
 				i++;
@@ -501,27 +500,27 @@ public class GamepadController : MonoBehaviour
 
 	public virtual void  mapEnumButtons (){
 
-		// Joystick button KeyCodes run in sequence, so slot n is 330 + n.
-		i_buttons[0] = int.Parse("330");
-		i_buttons[1] = int.Parse("331");
-		i_buttons[2] = int.Parse("332");
-		i_buttons[3] = int.Parse("333");
-		i_buttons[4] = int.Parse("334");
-		i_buttons[5] = int.Parse("335");
-		i_buttons[6] = int.Parse("336");
-		i_buttons[7] = int.Parse("337");
-		i_buttons[8] = int.Parse("338");
-		i_buttons[9] = int.Parse("339");
-		i_buttons[10] = int.Parse("340");
-		i_buttons[11] = int.Parse("341");
-		i_buttons[12] = int.Parse("342");
-		i_buttons[13] = int.Parse("343");
-		i_buttons[14] = int.Parse("344");
-		i_buttons[15] = int.Parse("345");
-		i_buttons[16] = int.Parse("346");
-		i_buttons[17] = int.Parse("347");
-		i_buttons[18] = int.Parse("348");
-		i_buttons[19] = int.Parse("349");
+		// Slot n holds the KeyCode of joystick button n.
+		i_buttons[0] = (int)KeyCode.JoystickButton0;
+		i_buttons[1] = (int)KeyCode.JoystickButton1;
+		i_buttons[2] = (int)KeyCode.JoystickButton2;
+		i_buttons[3] = (int)KeyCode.JoystickButton3;
+		i_buttons[4] = (int)KeyCode.JoystickButton4;
+		i_buttons[5] = (int)KeyCode.JoystickButton5;
+		i_buttons[6] = (int)KeyCode.JoystickButton6;
+		i_buttons[7] = (int)KeyCode.JoystickButton7;
+		i_buttons[8] = (int)KeyCode.JoystickButton8;
+		i_buttons[9] = (int)KeyCode.JoystickButton9;
+		i_buttons[10] = (int)KeyCode.JoystickButton10;
+		i_buttons[11] = (int)KeyCode.JoystickButton11;
+		i_buttons[12] = (int)KeyCode.JoystickButton12;
+		i_buttons[13] = (int)KeyCode.JoystickButton13;
+		i_buttons[14] = (int)KeyCode.JoystickButton14;
+		i_buttons[15] = (int)KeyCode.JoystickButton15;
+		i_buttons[16] = (int)KeyCode.JoystickButton16;
+		i_buttons[17] = (int)KeyCode.JoystickButton17;
+		i_buttons[18] = (int)KeyCode.JoystickButton18;
+		i_buttons[19] = (int)KeyCode.JoystickButton19;
 	}
 
 	public virtual void  storeButtonMap (){
@@ -544,18 +543,16 @@ public class GamepadController : MonoBehaviour
 		if (PlayerPrefs.HasKey("GamePadInputSettings")){
 			pieces = PlayerPrefs.GetString("GamePadInputSettings", string.Empty);
 		}
-		// Read, but not used here.
-		bool leftright = (PlayerPrefs.GetInt("GamePadInputRighthanded", 1) == 0) ? false : true;
 		if (pieces.Length > 0){
-			string[] steve = pieces.Split(","[0]);
+			string[] pairs = pieces.Split(","[0]);
 			// A wrong count is logged and the defaults are kept; a pair that is not two integers
 			// throws.
-			if (steve.Length != 20){
+			if (pairs.Length != 20){
 				Debug.Log("GAMEPAD Loading Error: Settings is wrong length");
 			}else{
 				string[] sub = null;
 				for (int i = 0; i < 20; i++){
-					sub = steve[i].Split("_"[0]);
+					sub = pairs[i].Split("_"[0]);
 					buttons[i] = int.Parse(sub[0]);
 					button_ids[i] = int.Parse(sub[1]);
 				}
