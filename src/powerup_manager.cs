@@ -40,7 +40,7 @@ public class powerup_manager : MonoBehaviour
     /// Free icon slots, as y positions. Each power-up takes the next slot the first time it is
     /// enabled, so slots follow pickup order.
     /// </summary>
-    private UnityScript.Lang.Array xPositions = new UnityScript.Lang.Array();
+    private UnityScript.Lang.Array slotPositions = new UnityScript.Lang.Array();
 
     /// <summary>
     /// -70 means hidden. OnGUI draws an icon only once its mover is above -70.
@@ -89,7 +89,7 @@ public class powerup_manager : MonoBehaviour
 
     private int gravity_num;
 
-    private int f;
+    private int speed;
 
     private int offset;
 
@@ -99,14 +99,14 @@ public class powerup_manager : MonoBehaviour
         if (GameManager.opt_gamepad) offset = 40;
         // Builds eight slots, 65 px apart, going up from the bottom. With height 768 and no
         // gamepad they are 703, 638, ... 183. A gamepad lifts them all by 40.
-        for (int i = 1; i < 9; i++) xPositions.Add(UnityScript.Lang.UnityBuiltins.parseInt(Screen.height - offset - (65 * i)));
+        for (int i = 1; i < 9; i++) slotPositions.Add(Screen.height - offset - (65 * i));
     }
 
     public virtual void Update()
     {
         if (GameManager.pausing || !GameManager.can_start) return;
         // The RPM is clamped to 0..100, so the speedo texture index in OnGUI stays within 0..50.
-        f = (int)Mathf.Clamp(Mathf.Abs(GameManager.speedoRPM), 0f, 100f);
+        speed = (int)Mathf.Clamp(Mathf.Abs(GameManager.speedoRPM), 0f, 100f);
         // The order of these checks decides which slot a power-up gets when several become enabled
         // in the same frame.
         if (GameManager.superjumpEnabled && !pSuperspinDone)
@@ -114,36 +114,36 @@ public class powerup_manager : MonoBehaviour
             pSuperspinMover = -70;
             // Each Done flag makes sure a power-up takes only one slot, however long its Enabled
             // flag stays true.
-            pSuperspinMoveto = ((int)(Boo.Lang.Runtime.RuntimeServices.UnboxInt32(xPositions.Shift())));
+            pSuperspinMoveto = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(slotPositions.Shift());
             pSuperspinDone = true;
         }
         if (GameManager.mirrorEnabled && !pMirrorDone)
         {
             pMirrorMover = -70;
-            pMirrorMoveto = ((int)(Boo.Lang.Runtime.RuntimeServices.UnboxInt32(xPositions.Shift())));
+            pMirrorMoveto = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(slotPositions.Shift());
             pMirrorDone = true;
         }
         if (GameManager.teleportEnabled && !pTeleportDone)
         {
             pTeleportMover = -70;
-            pTeleportMoveto = ((int)(Boo.Lang.Runtime.RuntimeServices.UnboxInt32(xPositions.Shift())));
+            pTeleportMoveto = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(slotPositions.Shift());
             pTeleportDone = true;
         }
         if (GameManager.gravityEnabled && !pGravityDone)
         {
             pGravityMover = -70;
-            pGravityMoveto = ((int)(Boo.Lang.Runtime.RuntimeServices.UnboxInt32(xPositions.Shift())));
+            pGravityMoveto = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(slotPositions.Shift());
             pGravityDone = true;
         }
         if (GameManager.nitroEnabled && !pNitroDone)
         {
             pNitroMover = -70;
-            pNitroMoveto = ((int)(Boo.Lang.Runtime.RuntimeServices.UnboxInt32(xPositions.Shift())));
+            pNitroMoveto = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(slotPositions.Shift());
             pNitroDone = true;
         }
         if (GameManager.sliderEnabled && !pSliderDone)
         {
-            pSliderMoveto = ((int)(Boo.Lang.Runtime.RuntimeServices.UnboxInt32(xPositions.Shift())));
+            pSliderMoveto = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(slotPositions.Shift());
             pSliderDone = true;
         }
         // The lerp result is rounded up to whole pixels, so the icon moves at least one pixel each
@@ -194,96 +194,94 @@ public class powerup_manager : MonoBehaviour
         GUI.depth = 2;
         GUI.skin = GameManager.instance.mySkin;
         // Speed shown as three digits, for example 7 becomes "007".
-        GUI.Label(new Rect((float)(Screen.width - 190), (float)(Screen.height - 83), 200f, 30f), f.ToString().PadLeft(3, '0'), "interface_values_big");
-        if (GameManager.opt_fps) GUI.Label(new Rect((float)(Screen.width - 190), (float)(Screen.height - 60), 200f, 30f), GameManager.fps, "interface_values_small");
-        // f is an int, so f / 2 rounds down before Round. 0..100 maps to 0..50, so speedo needs 51
+        GUI.Label(new Rect(Screen.width - 190, Screen.height - 83, 200f, 30f), speed.ToString().PadLeft(3, '0'), "interface_values_big");
+        if (GameManager.opt_fps) GUI.Label(new Rect(Screen.width - 190, Screen.height - 60, 200f, 30f), GameManager.fps, "interface_values_small");
+        // speed is an int, so speed / 2 rounds down before Round. 0..100 maps to 0..50, so speedo needs 51
         // frames.
-        GUI.DrawTexture(new Rect((float)(Screen.width - 200), (float)(Screen.height - 200), 200f, 200f), speedo[(int)Mathf.Round((float)(f / 2))]);
+        GUI.DrawTexture(new Rect(Screen.width - 200, Screen.height - 200, 200f, 200f), speedo[(int)Mathf.Round(speed / 2)]);
         // The nitro frame is the charge truncated, from 0 to 50, so nitro needs 51 frames.
-        if (GameManager.nitroEnabled) GUI.DrawTexture(new Rect((float)(Screen.width - 200), (float)(Screen.height - 200), 200f, 200f), nitro[(int)GameManager.nitroTime]);
+        if (GameManager.nitroEnabled) GUI.DrawTexture(new Rect(Screen.width - 200, Screen.height - 200, 200f, 200f), nitro[(int)GameManager.nitroTime]);
         // Modes 0 and 5 share the full top scoreboard.
         if (GameManager.gameModeNum == 0 || GameManager.gameModeNum == 5)
         {
             // The panel is drawn at 65% opacity. Alpha goes back to 1 before the values are drawn
             // over it.
-            float tempPAlphaCheck = 0.65f;
-            Color tempPColor = GUI.color;
-            tempPColor.a = tempPAlphaCheck;
-            GUI.color = tempPColor;
-            GUI.DrawTexture(new Rect((float)(Screen.width / 2 - 320), (float)2, 640f, 128f), guiTOPon);
-            tempPAlphaCheck = 1f;
-            tempPColor = GUI.color;
-            tempPColor.a = tempPAlphaCheck;
-            GUI.color = tempPColor;
-            GUI.BeginGroup(new Rect((float)(Screen.width / 2 - 320), (float)2, 640f, 128f));
-            GUI.Label(new Rect((float)202, (float)10, (float)30, (float)20), GameManager.bon5000.ToString(), "interface_values");
-            GUI.Label(new Rect((float)142, (float)10, (float)30, (float)20), GameManager.bon500.ToString(), "interface_values");
-            GUI.Label(new Rect((float)82, (float)10, (float)30, (float)20), GameManager.bon100.ToString(), "interface_values");
-            GUI.Label(new Rect((float)396, (float)5, 60f, 20f), GameManager.hangTime.ToString(), "interface_values_less");
-            GUI.Label(new Rect((float)454, (float)5, 60f, 20f), GameManager.superSpin.ToString(), "interface_values_less");
-            GUI.Label(new Rect((float)509, (float)5, 60f, 20f), GameManager.Wheelie.ToString(), "interface_values_less");
+            Color color = GUI.color;
+            color.a = 0.65f;
+            GUI.color = color;
+            GUI.DrawTexture(new Rect(Screen.width / 2 - 320, 2, 640f, 128f), guiTOPon);
+            color = GUI.color;
+            color.a = 1f;
+            GUI.color = color;
+            GUI.BeginGroup(new Rect(Screen.width / 2 - 320, 2, 640f, 128f));
+            GUI.Label(new Rect(202, 10, 30, 20), GameManager.bon5000.ToString(), "interface_values");
+            GUI.Label(new Rect(142, 10, 30, 20), GameManager.bon500.ToString(), "interface_values");
+            GUI.Label(new Rect(82, 10, 30, 20), GameManager.bon100.ToString(), "interface_values");
+            GUI.Label(new Rect(396, 5, 60f, 20f), GameManager.hangTime.ToString(), "interface_values_less");
+            GUI.Label(new Rect(454, 5, 60f, 20f), GameManager.superSpin.ToString(), "interface_values_less");
+            GUI.Label(new Rect(509, 5, 60f, 20f), GameManager.Wheelie.ToString(), "interface_values_less");
             // Score padded to eight digits.
-            GUI.Label(new Rect((float)240, (float)16, 160f, 20f), string.Format("{0:00000000}", GameManager.genScore), "interface_values_big");
+            GUI.Label(new Rect(240, 16, 160f, 20f), string.Format("{0:00000000}", GameManager.genScore), "interface_values_big");
             // In mode 5 the timer turns red below 30.2 seconds. White is restored right after.
             if (!(GameManager.gameTimer >= 30.2f) && GameManager.gameModeNum == 5) GUI.color = Color.red;
-            GUI.Label(new Rect((float)282, (float)51, 100f, 20f), string.Format("{0:0.0} sec", GameManager.gameTimer), "interface_values_left");
+            GUI.Label(new Rect(282, 51, 100f, 20f), string.Format("{0:0.0} sec", GameManager.gameTimer), "interface_values_left");
             GUI.color = Color.white;
             // Hard-to-reach areas found out of the total tagged "hardarea" in Start.
-            GUI.Label(new Rect((float)182, (float)42, 60f, 20f), string.Format("{0}/{1}", GameManager.hardtoreach_num, htr_num), "interface_values");
-            GUI.Label(new Rect((float)400, (float)42, 60f, 20f), GameManager.outofarena_num.ToString(), "interface_values");
+            GUI.Label(new Rect(182, 42, 60f, 20f), string.Format("{0}/{1}", GameManager.hardtoreach_num, htr_num), "interface_values");
+            GUI.Label(new Rect(400, 42, 60f, 20f), GameManager.outofarena_num.ToString(), "interface_values");
             GUI.EndGroup();
         }
         else if (GameManager.gameModeNum == 1)
         {
-            GUI.DrawTexture(new Rect((float)(Screen.width - 380), (float)(Screen.height - 140), (float)380, (float)140), guiAirSpeed);
-            GUI.Label(new Rect((float)(Screen.width - 354), (float)(Screen.height - 69), 200f, 30f), GameManager.speedScore.ToString().PadLeft(6, '0'), "interface_values_big");
-            GUI.Label(new Rect((float)(Screen.width - 293), (float)(Screen.height - 105), 100f, 20f), string.Format("{0:0.0} sec", GameManager.gameTimer), "interface_values_left");
+            GUI.DrawTexture(new Rect(Screen.width - 380, Screen.height - 140, 380, 140), guiAirSpeed);
+            GUI.Label(new Rect(Screen.width - 354, Screen.height - 69, 200f, 30f), GameManager.speedScore.ToString().PadLeft(6, '0'), "interface_values_big");
+            GUI.Label(new Rect(Screen.width - 293, Screen.height - 105, 100f, 20f), string.Format("{0:0.0} sec", GameManager.gameTimer), "interface_values_left");
         }
         else if (GameManager.gameModeNum == 2)
         {
-            GUI.DrawTexture(new Rect((float)(Screen.width - 380), (float)(Screen.height - 140), (float)380, (float)140), guiBonusRoundup);
-            GUI.Label(new Rect((float)(Screen.width - 345), (float)(Screen.height - 77), 200f, 30f), GameManager.num_bonuses.ToString().PadLeft(2, '0'), "interface_values_biggest");
-            GUI.Label(new Rect((float)(Screen.width - 293), (float)(Screen.height - 105), 100f, 20f), string.Format("{0:0.0} sec", GameManager.gameTimer), "interface_values_left");
+            GUI.DrawTexture(new Rect(Screen.width - 380, Screen.height - 140, 380, 140), guiBonusRoundup);
+            GUI.Label(new Rect(Screen.width - 345, Screen.height - 77, 200f, 30f), GameManager.num_bonuses.ToString().PadLeft(2, '0'), "interface_values_biggest");
+            GUI.Label(new Rect(Screen.width - 293, Screen.height - 105, 100f, 20f), string.Format("{0:0.0} sec", GameManager.gameTimer), "interface_values_left");
         }
         else if (GameManager.gameModeNum == 3)
         {
-            GUI.DrawTexture(new Rect((float)(Screen.width - 380), (float)(Screen.height - 140), (float)380, (float)140), guiBubbleBonus);
+            GUI.DrawTexture(new Rect(Screen.width - 380, Screen.height - 140, 380, 140), guiBubbleBonus);
             // From 12 on, "--" is shown instead of a number.
-            if (GameManager.nextBubble < 12) GUI.Label(new Rect((float)(Screen.width - 345), (float)(Screen.height - 77), 200f, 30f), GameManager.nextBubble.ToString().PadLeft(2, '0'), "interface_values_biggest"); else GUI.Label(new Rect((float)(Screen.width - 345), (float)(Screen.height - 77), 200f, 30f), "--", "interface_values_biggest");
-            GUI.Label(new Rect((float)(Screen.width - 293), (float)(Screen.height - 105), 100f, 20f), string.Format("{0:0.0} sec", GameManager.gameTimer), "interface_values_left");
+            if (GameManager.nextBubble < 12) GUI.Label(new Rect(Screen.width - 345, Screen.height - 77, 200f, 30f), GameManager.nextBubble.ToString().PadLeft(2, '0'), "interface_values_biggest"); else GUI.Label(new Rect(Screen.width - 345, Screen.height - 77, 200f, 30f), "--", "interface_values_biggest");
+            GUI.Label(new Rect(Screen.width - 293, Screen.height - 105, 100f, 20f), string.Format("{0:0.0} sec", GameManager.gameTimer), "interface_values_left");
         }
         else if (GameManager.gameModeNum == 4)
         {
-            GUI.DrawTexture(new Rect((float)(Screen.width - 380), (float)(Screen.height - 140), (float)380, (float)140), guiTrickMaster);
-            GUI.BeginGroup(new Rect((float)(Screen.width - 376), (float)(Screen.height - 130), 224f, 100f));
+            GUI.DrawTexture(new Rect(Screen.width - 380, Screen.height - 140, 380, 140), guiTrickMaster);
+            GUI.BeginGroup(new Rect(Screen.width - 376, Screen.height - 130, 224f, 100f));
             // Trick targets: 20 super spins, 10 hang times, 10 wheelies. Each shows DONE once
             // reached.
             if (GameManager.superSpin < 20)
             {
-                GUI.Label(new Rect((float)4, (float)15, (float)50, (float)90), GameManager.superSpin.ToString().PadLeft(2, '0'), "interface_values_big");
-                GUI.Label(new Rect((float)8, (float)40, (float)50, (float)90), "20", "interface_values");
+                GUI.Label(new Rect(4, 15, 50, 90), GameManager.superSpin.ToString().PadLeft(2, '0'), "interface_values_big");
+                GUI.Label(new Rect(8, 40, 50, 90), "20", "interface_values");
             }
-            else GUI.Label(new Rect((float)0, (float)35, (float)60, (float)90), "DONE", "interface_values_small");
+            else GUI.Label(new Rect(0, 35, 60, 90), "DONE", "interface_values_small");
             if (GameManager.hangTime < 10)
             {
-                GUI.Label(new Rect((float)68, (float)15, 50f, 90f), GameManager.hangTime.ToString().PadLeft(2, '0'), "interface_values_big");
-                GUI.Label(new Rect((float)72, (float)40, 50f, 90f), "10", "interface_values");
+                GUI.Label(new Rect(68, 15, 50f, 90f), GameManager.hangTime.ToString().PadLeft(2, '0'), "interface_values_big");
+                GUI.Label(new Rect(72, 40, 50f, 90f), "10", "interface_values");
             }
-            else GUI.Label(new Rect((float)64, (float)35, 60f, 90f), "DONE", "interface_values_small");
+            else GUI.Label(new Rect(64, 35, 60f, 90f), "DONE", "interface_values_small");
             if (GameManager.Wheelie < 10)
             {
-                GUI.Label(new Rect((float)131, (float)15, 50f, 90f), GameManager.Wheelie.ToString().PadLeft(2, '0'), "interface_values_big");
-                GUI.Label(new Rect((float)135, (float)40, 50f, 90f), "10", "interface_values");
+                GUI.Label(new Rect(131, 15, 50f, 90f), GameManager.Wheelie.ToString().PadLeft(2, '0'), "interface_values_big");
+                GUI.Label(new Rect(135, 40, 50f, 90f), "10", "interface_values");
             }
-            else GUI.Label(new Rect((float)127, (float)35, 60f, 90f), "DONE", "interface_values_small");
+            else GUI.Label(new Rect(127, 35, 60f, 90f), "DONE", "interface_values_small");
             GUI.EndGroup();
-            GUI.Label(new Rect((float)(Screen.width - 353), (float)(Screen.height - 105), 100f, 20f), string.Format("{0:0.0} sec", GameManager.gameTimer), "interface_values_left");
+            GUI.Label(new Rect(Screen.width - 353, Screen.height - 105, 100f, 20f), string.Format("{0:0.0} sec", GameManager.gameTimer), "interface_values_left");
         }
-        if (pSuperspinMover > -70) GUI.DrawTexture(new Rect((float)0, (float)pSuperspinMover, (float)72, (float)60), pSuperspin);
-        if (pMirrorMover > -70) GUI.DrawTexture(new Rect((float)0, (float)pMirrorMover, (float)72, (float)60), pMirror);
-        if (pNitroMover > -70) GUI.DrawTexture(new Rect((float)0, (float)pNitroMover, (float)72, (float)60), pNitro);
-        if (pTeleportMover > -70) GUI.DrawTexture(new Rect((float)0, (float)pTeleportMover, (float)72, (float)60), pTeleport);
-        if (pGravityMover > -70) GUI.DrawTexture(new Rect((float)0, (float)pGravityMover, (float)72, (float)60), pGravity[gravity_num]);
-        if (pSliderMover > -70) GUI.DrawTexture(new Rect((float)0, (float)pSliderMover, (float)72, (float)60), pSlider);
+        if (pSuperspinMover > -70) GUI.DrawTexture(new Rect(0, pSuperspinMover, 72, 60), pSuperspin);
+        if (pMirrorMover > -70) GUI.DrawTexture(new Rect(0, pMirrorMover, 72, 60), pMirror);
+        if (pNitroMover > -70) GUI.DrawTexture(new Rect(0, pNitroMover, 72, 60), pNitro);
+        if (pTeleportMover > -70) GUI.DrawTexture(new Rect(0, pTeleportMover, 72, 60), pTeleport);
+        if (pGravityMover > -70) GUI.DrawTexture(new Rect(0, pGravityMover, 72, 60), pGravity[gravity_num]);
+        if (pSliderMover > -70) GUI.DrawTexture(new Rect(0, pSliderMover, 72, 60), pSlider);
     }
 }
