@@ -35,29 +35,29 @@ public class mapCamera : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		((UnityEngine.Component)this).gameObject.active = false;
+		gameObject.active = false;
 		// The material is built only once, and its shader is built from source text. The mask
 		// colour times the vertex colour gives colour and alpha, then the mirror image's colour is
 		// used with that alpha.
-		if (!(bool)(UnityEngine.Object)mat)
+		if (!mat)
 		{
-			mat = new UnityEngine.Material(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Shader \"rev_mirror\" {", "   Properties {"), "\t\t_MainTex (\"Base (RGB)\", 2D) = \"white\" {}"), "\t\t_RadarMask (\"Alpha Mask (RGB) Trans (A)\", 2D) = \"white\" {}"), "   }"), "   SubShader {"), "\t\tLighting On "), "\t\tCull Off "), "\t\tZWrite On "), "       Pass {"), "\t\t\tSetTexture [_RadarMask] { Combine Texture * Primary, Texture * Primary }"), "\t\t\tSetTexture [_MainTex] { combine Texture, previous }"), "       }"), "   }"), " Fallback off }"));
+			mat = new UnityEngine.Material("Shader \"rev_mirror\" {" + "   Properties {" + "\t\t_MainTex (\"Base (RGB)\", 2D) = \"white\" {}" + "\t\t_RadarMask (\"Alpha Mask (RGB) Trans (A)\", 2D) = \"white\" {}" + "   }" + "   SubShader {" + "\t\tLighting On " + "\t\tCull Off " + "\t\tZWrite On " + "       Pass {" + "\t\t\tSetTexture [_RadarMask] { Combine Texture * Primary, Texture * Primary }" + "\t\t\tSetTexture [_MainTex] { combine Texture, previous }" + "       }" + "   }" + " Fallback off }");
 		}
-		((UnityEngine.Object)mat.shader).hideFlags = UnityEngine.HideFlags.HideAndDontSave;
-		((UnityEngine.Object)mat).hideFlags = UnityEngine.HideFlags.HideAndDontSave;
+		mat.shader.hideFlags = UnityEngine.HideFlags.HideAndDontSave;
+		mat.hideFlags = UnityEngine.HideFlags.HideAndDontSave;
 		// dX scales the mirror down on narrow screens: at 960 pixels wide it is 0.8. At 1100
 		// pixels and wider it stays 1, and between 1100 and 1200 the smaller branch in OnGUI is
 		// not used.
 		if (UnityEngine.Screen.width < 1100)
 		{
-			dX = (float)UnityEngine.Screen.width / 1200f;
+			dX = UnityEngine.Screen.width / 1200f;
 		}
 		// Gives the left and right edges of a 200-wide centred mirror. At 960 wide they are 400
 		// and 560.
-		screenW100dx = checked((int)((float)(UnityEngine.Screen.width / 2) + (float)100 * dX));
-		screenW100mdx = checked((int)((float)(UnityEngine.Screen.width / 2) - (float)100 * dX));
-		screenW100 = checked(UnityEngine.Screen.width / 2 + 100);
-		screenW100m = checked(UnityEngine.Screen.width / 2 - 100);
+		screenW100dx = (int)(UnityEngine.Screen.width / 2 + 100 * dX);
+		screenW100mdx = (int)(UnityEngine.Screen.width / 2 - 100 * dX);
+		screenW100 = UnityEngine.Screen.width / 2 + 100;
+		screenW100m = UnityEngine.Screen.width / 2 - 100;
 		// In any game mode above zero the centre mirror moves to the top edge.
 		if (GameManager.gameModeNum > 0)
 		{
@@ -75,91 +75,81 @@ public class mapCamera : UnityEngine.MonoBehaviour
 		{
 			if (GameManager.opt_mirror == 1)
 			{
-				if (!((double)dX >= 1.0))
+				if (dX < 1f)
 				{
-					float num = 1f;
 					UnityEngine.Color color = UnityEngine.GUI.color;
-					float num2 = (color.a = num);
-					UnityEngine.Color color2 = (UnityEngine.GUI.color = color);
+					color.a = 1f;
+					UnityEngine.GUI.color = color;
 					// The negative width flips the render texture sideways so it reads like a
 					// mirror. The x is the right edge, and the overlay rectangle covers the same
 					// area.
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(205f * dX, 5f, -200f * dX, 100f * dX), (UnityEngine.Texture)(object)mapRT);
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(5f * dX, 5f, 200f * dX, 100f * dX), (UnityEngine.Texture)(object)overlay);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(205f * dX, 5f, -200f * dX, 100f * dX), mapRT);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(5f * dX, 5f, 200f * dX, 100f * dX), overlay);
 				}
 				else
 				{
-					float num3 = 1f;
-					UnityEngine.Color color3 = UnityEngine.GUI.color;
-					float num4 = (color3.a = num3);
-					UnityEngine.Color color4 = (UnityEngine.GUI.color = color3);
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(205f, 5f, -200f, 100f), (UnityEngine.Texture)(object)mapRT);
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(5f, 5f, 200f, 100f), (UnityEngine.Texture)(object)overlay);
+					UnityEngine.Color color = UnityEngine.GUI.color;
+					color.a = 1f;
+					UnityEngine.GUI.color = color;
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(205f, 5f, -200f, 100f), mapRT);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(5f, 5f, 200f, 100f), overlay);
 				}
 			}
 			else if (GameManager.opt_mirror == 2)
 			{
-				if (!((double)dX >= 1.0))
+				if (dX < 1f)
 				{
 					// The centre mirror draws three layers in order: the back texture at alpha
 					// 0.5, the mirrored image at 0.6, then the overlay at 0.8. Each set of
 					// GUI.color lasts into the layers after it.
-					float num5 = 0.5f;
-					UnityEngine.Color color5 = UnityEngine.GUI.color;
-					float num6 = (color5.a = num5);
-					UnityEngine.Color color6 = (UnityEngine.GUI.color = color5);
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)screenW100mdx, (float)yPos, 200f * dX, 100f * dX), (UnityEngine.Texture)(object)back);
-					float num7 = 0.6f;
-					UnityEngine.Color color7 = UnityEngine.GUI.color;
-					float num8 = (color7.a = num7);
-					UnityEngine.Color color8 = (UnityEngine.GUI.color = color7);
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)screenW100dx, (float)yPos, -200f * dX, 100f * dX), (UnityEngine.Texture)(object)mapRT);
-					float num9 = 0.8f;
-					UnityEngine.Color color9 = UnityEngine.GUI.color;
-					float num10 = (color9.a = num9);
-					UnityEngine.Color color10 = (UnityEngine.GUI.color = color9);
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)screenW100mdx, (float)yPos, 200f * dX, 100f * dX), (UnityEngine.Texture)(object)overlay);
+					UnityEngine.Color color = UnityEngine.GUI.color;
+					color.a = 0.5f;
+					UnityEngine.GUI.color = color;
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(screenW100mdx, yPos, 200f * dX, 100f * dX), back);
+					color = UnityEngine.GUI.color;
+					color.a = 0.6f;
+					UnityEngine.GUI.color = color;
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(screenW100dx, yPos, -200f * dX, 100f * dX), mapRT);
+					color = UnityEngine.GUI.color;
+					color.a = 0.8f;
+					UnityEngine.GUI.color = color;
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(screenW100mdx, yPos, 200f * dX, 100f * dX), overlay);
 				}
 				else
 				{
-					float num11 = 0.5f;
-					UnityEngine.Color color11 = UnityEngine.GUI.color;
-					float num12 = (color11.a = num11);
-					UnityEngine.Color color12 = (UnityEngine.GUI.color = color11);
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)screenW100m, (float)yPos, 200f, 100f), (UnityEngine.Texture)(object)back);
-					float num13 = 0.6f;
-					UnityEngine.Color color13 = UnityEngine.GUI.color;
-					float num14 = (color13.a = num13);
-					UnityEngine.Color color14 = (UnityEngine.GUI.color = color13);
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)screenW100, (float)yPos, -200f, 100f), (UnityEngine.Texture)(object)mapRT);
-					float num15 = 0.8f;
-					UnityEngine.Color color15 = UnityEngine.GUI.color;
-					float num16 = (color15.a = num15);
-					UnityEngine.Color color16 = (UnityEngine.GUI.color = color15);
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)screenW100m, (float)yPos, 200f, 100f), (UnityEngine.Texture)(object)overlay);
+					UnityEngine.Color color = UnityEngine.GUI.color;
+					color.a = 0.5f;
+					UnityEngine.GUI.color = color;
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(screenW100m, yPos, 200f, 100f), back);
+					color = UnityEngine.GUI.color;
+					color.a = 0.6f;
+					UnityEngine.GUI.color = color;
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(screenW100, yPos, -200f, 100f), mapRT);
+					color = UnityEngine.GUI.color;
+					color.a = 0.8f;
+					UnityEngine.GUI.color = color;
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(screenW100m, yPos, 200f, 100f), overlay);
 				}
 			}
 			else if (GameManager.opt_mirror == 3)
 			{
-				if (!((double)dX >= 1.0))
+				if (dX < 1f)
 				{
-					float num17 = 1f;
-					UnityEngine.Color color17 = UnityEngine.GUI.color;
-					float num18 = (color17.a = num17);
-					UnityEngine.Color color18 = (UnityEngine.GUI.color = color17);
+					UnityEngine.Color color = UnityEngine.GUI.color;
+					color.a = 1f;
+					UnityEngine.GUI.color = color;
 					// Anchored to the right edge, so the mirror spans from 5 to 205 pixels in from
 					// the screen edge.
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)UnityEngine.Screen.width - 5f * dX, 5f, -200f * dX, 100f * dX), (UnityEngine.Texture)(object)mapRT);
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)UnityEngine.Screen.width - 205f * dX, 5f, 200f * dX, 100f * dX), (UnityEngine.Texture)(object)overlay);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width - 5f * dX, 5f, -200f * dX, 100f * dX), mapRT);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width - 205f * dX, 5f, 200f * dX, 100f * dX), overlay);
 				}
 				else
 				{
-					float num19 = 1f;
-					UnityEngine.Color color19 = UnityEngine.GUI.color;
-					float num20 = (color19.a = num19);
-					UnityEngine.Color color20 = (UnityEngine.GUI.color = color19);
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width - 5), 5f, -200f, 100f), (UnityEngine.Texture)(object)mapRT);
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width - 205), 5f, 200f, 100f), (UnityEngine.Texture)(object)overlay);
+					UnityEngine.Color color = UnityEngine.GUI.color;
+					color.a = 1f;
+					UnityEngine.GUI.color = color;
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width - 5, 5f, -200f, 100f), mapRT);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width - 205, 5f, 200f, 100f), overlay);
 				}
 			}
 		}
@@ -169,11 +159,10 @@ public class mapCamera : UnityEngine.MonoBehaviour
 		{
 			// The "black" box style must exist in mySkin.
 			UnityEngine.GUI.skin = GameManager.instance.mySkin;
-			float num21 = GameManager.gTimer.faderBack;
-			UnityEngine.Color color21 = UnityEngine.GUI.color;
-			float num22 = (color21.a = num21);
-			UnityEngine.Color color22 = (UnityEngine.GUI.color = color21);
-			UnityEngine.GUI.Box(new UnityEngine.Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), string.Empty, "black");
+			UnityEngine.Color color = UnityEngine.GUI.color;
+			color.a = GameManager.gTimer.faderBack;
+			UnityEngine.GUI.color = color;
+			UnityEngine.GUI.Box(new UnityEngine.Rect(0f, 0f, UnityEngine.Screen.width, UnityEngine.Screen.height), string.Empty, "black");
 		}
 	}
 
@@ -186,8 +175,8 @@ public class mapCamera : UnityEngine.MonoBehaviour
 		// Push and Pop keep LoadOrtho from changing the matrices other rendering uses.
 		UnityEngine.GL.PushMatrix();
 		UnityEngine.GL.LoadOrtho();
-		mat.SetTexture("_MainTex", (UnityEngine.Texture)(object)mapRT);
-		mat.SetTexture("_RadarMask", (UnityEngine.Texture)(object)alpha);
+		mat.SetTexture("_MainTex", mapRT);
+		mat.SetTexture("_RadarMask", alpha);
 		// SetPass must come after both textures are set and before Begin, so the quad uses them.
 		mat.SetPass(0);
 		UnityEngine.GL.Begin(UnityEngine.GL.QUADS);
