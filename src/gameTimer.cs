@@ -110,18 +110,18 @@ public class gameTimer : UnityEngine.MonoBehaviour
         {
             if (GameManager.opt_quality > 1)
             {
-                Boo.Lang.Runtime.RuntimeServices.SetProperty(((UnityEngine.Component)camMain).GetComponent(typeof(MotionBlur)), "enabled", true);
+                camMain.GetComponent<MotionBlur>().enabled = true;
             }
             else
             {
-                Boo.Lang.Runtime.RuntimeServices.SetProperty(((UnityEngine.Component)camMain).GetComponent(typeof(MotionBlur)), "enabled", false);
+                camMain.GetComponent<MotionBlur>().enabled = false;
             }
-            Boo.Lang.Runtime.RuntimeServices.SetProperty(((UnityEngine.Component)camMain).GetComponent(typeof(GlowEffect)), "enabled", true);
+            camMain.GetComponent<GlowEffect>().enabled = true;
         }
         else
         {
-            Boo.Lang.Runtime.RuntimeServices.SetProperty(((UnityEngine.Component)camMain).GetComponent(typeof(GlowEffect)), "enabled", false);
-            Boo.Lang.Runtime.RuntimeServices.SetProperty(((UnityEngine.Component)camMain).GetComponent(typeof(MotionBlur)), "enabled", false);
+            camMain.GetComponent<GlowEffect>().enabled = false;
+            camMain.GetComponent<MotionBlur>().enabled = false;
         }
         // The scene starts fully black. doFader("IN") in Start brings it up over about 1 second.
         faderBack = 1;
@@ -217,7 +217,7 @@ public class gameTimer : UnityEngine.MonoBehaviour
         if (GameManager.opt_quality < 1 || !GameManager.opt_obstacles)
         {
             UnityEngine.GameObject found = UnityEngine.GameObject.Find("_Obsticles");
-            if ((bool)found)
+            if (found)
             {
                 found.SetActiveRecursively(false);
             }
@@ -226,18 +226,17 @@ public class gameTimer : UnityEngine.MonoBehaviour
         if (GameManager.gameModeNum == 3)
         {
             int bnum = 1;
-            int f = 1;
             int wpnum = 99;
-            UnityEngine.GameObject bubob = null;
+            UnityEngine.GameObject bubble = null;
             // In bubble mode, 11 bubbles numbered 1 to 11 are placed on random distinct "wp1to41"
             // waypoints. Each bubble's name and TextMesh text are set to its number.
             UnityEngine.GameObject[] obs = UnityEngine.GameObject.FindGameObjectsWithTag("wp1to41");
             for (int i = 1; i <= 11; i += 1)
             {
                 wpnum = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(obs));
-                bubob = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(bonus_1to41, obs[wpnum].transform.position, UnityEngine.Quaternion.identity);
-                bubob.transform.name = bnum.ToString();
-                Boo.Lang.Runtime.RuntimeServices.SetProperty(bubob.GetComponent("TextMesh"), "text", bnum.ToString());
+                bubble = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(bonus_1to41, obs[wpnum].transform.position, UnityEngine.Quaternion.identity);
+                bubble.transform.name = bnum.ToString();
+                bubble.GetComponent<UnityEngine.TextMesh>().text = bnum.ToString();
                 // DestroyImmediate is needed here because Destroy only takes effect at the end of
                 // the frame. The FindGameObjectsWithTag call that follows would still return the
                 // used waypoint, and two bubbles could land on the same spot. The level needs at
@@ -262,9 +261,9 @@ public class gameTimer : UnityEngine.MonoBehaviour
             while (bonuses100p_enumerator.MoveNext())
             {
                 UnityEngine.GameObject bon100p = (UnityEngine.GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(bonuses100p_enumerator.Current, typeof(UnityEngine.GameObject));
-                object playBobApple = UnityEngine.Object.Instantiate(bonus_100p, bon100p.transform.position, bon100p.transform.rotation);
-                Boo.Lang.Runtime.RuntimeServices.SetProperty(playBobApple, "name", "bonus_100p");
-                bonusestospin.Add(playBobApple);
+                UnityEngine.Object bonus = UnityEngine.Object.Instantiate(bonus_100p, bon100p.transform.position, bon100p.transform.rotation);
+                bonus.name = "bonus_100p";
+                bonusestospin.Add(bonus);
                 UnityEngine.Object.Destroy(bon100p);
             }
             UnityEngine.GameObject[] bonuses500p = UnityEngine.GameObject.FindGameObjectsWithTag("wp500p");
@@ -274,9 +273,9 @@ public class gameTimer : UnityEngine.MonoBehaviour
             while (bonuses500p_enumerator.MoveNext())
             {
                 bon500p = (UnityEngine.GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(bonuses500p_enumerator.Current, typeof(UnityEngine.GameObject));
-                object playBobApple = UnityEngine.Object.Instantiate(bonus_500p, bon500p.transform.position, bon500p.transform.rotation);
-                Boo.Lang.Runtime.RuntimeServices.SetProperty(playBobApple, "name", "bonus_500p");
-                bonusestospin.Add(playBobApple);
+                UnityEngine.Object bonus = UnityEngine.Object.Instantiate(bonus_500p, bon500p.transform.position, bon500p.transform.rotation);
+                bonus.name = "bonus_500p";
+                bonusestospin.Add(bonus);
                 UnityEngine.Object.Destroy(bon500p);
             }
             UnityEngine.GameObject[] bonuses5000p = UnityEngine.GameObject.FindGameObjectsWithTag("wp5000p");
@@ -286,9 +285,9 @@ public class gameTimer : UnityEngine.MonoBehaviour
             while (bonuses5000p_enumerator.MoveNext())
             {
                 bon5000p = (UnityEngine.GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(bonuses5000p_enumerator.Current, typeof(UnityEngine.GameObject));
-                object playBobApple = UnityEngine.Object.Instantiate(bonus_5000p, bon5000p.transform.position, bon5000p.transform.rotation);
-                Boo.Lang.Runtime.RuntimeServices.SetProperty(playBobApple, "name", "bonus_5000p");
-                bonusestospin.Add(playBobApple);
+                UnityEngine.Object bonus = UnityEngine.Object.Instantiate(bonus_5000p, bon5000p.transform.position, bon5000p.transform.rotation);
+                bonus.name = "bonus_5000p";
+                bonusestospin.Add(bonus);
                 UnityEngine.Object.Destroy(bon5000p);
             }
         }
@@ -296,7 +295,7 @@ public class gameTimer : UnityEngine.MonoBehaviour
         // fifths of the placed bonuses. For example, 23 placed gives a cut of 4 and a goal of 19,
         // while 4 placed gives a cut of 0 and a goal of 4. The bonus mode ends once num_bonuses
         // drops below 1.
-        int bonusCut = UnityScript.Lang.UnityBuiltins.parseInt((GameManager.num_bonuses / 5));
+        int bonusCut = GameManager.num_bonuses / 5;
         GameManager.num_bonuses = (GameManager.num_bonuses - bonusCut);
         int maxSpawn = 99;
         UnityEngine.GameObject[] spawns = UnityEngine.GameObject.FindGameObjectsWithTag("spawn");
@@ -312,7 +311,6 @@ public class gameTimer : UnityEngine.MonoBehaviour
         // Resources under "cars/".
         UnityEngine.GameObject carPref = (UnityEngine.GameObject)UnityEngine.Resources.Load("cars/" + carNames[GameManager.car_choice]);
         car = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(carPref, spawns[spawn_choice].transform.position, spawns[spawn_choice].transform.rotation);
-        carPref = null;
         car.name = "Car";
         carTransform = car.transform;
         cLogic = (Car)car.gameObject.GetComponent("Car");
@@ -335,7 +333,7 @@ public class gameTimer : UnityEngine.MonoBehaviour
         camV3 = follow.transform.position;
         camV3.y = car.transform.position.y + 20;
         follow.transform.position = camV3;
-        if ((bool)camCollider)
+        if (camCollider)
         {
             // The camera collider is set to ignore every collider on the car, so the camera does
             // not push against or block the car it follows.
@@ -350,7 +348,7 @@ public class gameTimer : UnityEngine.MonoBehaviour
         car.rigidbody.velocity = UnityEngine.Vector3.zero;
         // The car prefab must have a child named "Mirror". Its GameObject is shared through the
         // static rev_mirror for the rear-view toggle.
-        rev_mirror = ((UnityEngine.Component)carTransform.Find("Mirror")).gameObject;
+        rev_mirror = carTransform.Find("Mirror").gameObject;
         StartCoroutine_Auto(Caroutofbounds());
         StartCoroutine_Auto(hardtoreach());
         StartCoroutine_Auto(doFader("IN"));
@@ -363,7 +361,7 @@ public class gameTimer : UnityEngine.MonoBehaviour
         while (true)
         {
             yield return new UnityEngine.WaitForSeconds(1);
-            if ((bool)car)
+            if (car)
             {
                 // The car is checked once per second. A fall below y = -50 counts as leaving the
                 // arena. It awards 7500 points and shows the "outofarena" label for 2 seconds
@@ -421,15 +419,12 @@ public class gameTimer : UnityEngine.MonoBehaviour
         UnityEngine.GameObject[] spawn = UnityEngine.GameObject.FindGameObjectsWithTag("teleportspawner");
         int n = 0;
         UnityEngine.Transform aTeleport = null;
-        int i = 0;
-        UnityEngine.GameObject[] t = spawn;
-        int len = ((System.Array)(t)).Length;
-        for (; i < len; i += 1)
+        for (int i = 0; i < spawn.Length; i++)
         {
-            aTeleport = (UnityEngine.Transform)UnityEngine.Object.Instantiate(teleport, t[i].transform.position, t[i].transform.rotation);
+            aTeleport = (UnityEngine.Transform)UnityEngine.Object.Instantiate(teleport, spawn[i].transform.position, spawn[i].transform.rotation);
             aTeleport.name = "myTeleport_" + n;
             n++;
-            UnityEngine.Object.Destroy(t[i].gameObject);
+            UnityEngine.Object.Destroy(spawn[i].gameObject);
         }
         GameManager.numTeleports = UnityScript.Lang.Extensions.get_length(spawn);
     }
@@ -530,16 +525,16 @@ public class gameTimer : UnityEngine.MonoBehaviour
                             // fps with a modulator of 3, the spin runs 20 times a second at (1/60)
                             // * 150 = 2.5 degrees each, which is 50 degrees per second.
                             UnityScript.Lang.UnityRuntimeServices.Invoke(UnityScript.Lang.UnityRuntimeServices.GetProperty(bonusestospin[i], "transform"), "Rotate", new object[] {new UnityEngine.Vector3(1, 0, 1)
-                            * UnityEngine.Time.deltaTime * UnityScript.Lang.UnityBuiltins.parseInt((spinModulator * 50))}, typeof(UnityEngine.MonoBehaviour));
+                            * UnityEngine.Time.deltaTime * spinModulator * 50}, typeof(UnityEngine.MonoBehaviour));
                         }
                     }
                 }
                 if ((UnityEngine.Input.GetButton("Slowmo") || (GameManager.opt_gamepad && GamepadController.StateButton("SLOWMO"))))
                 {
-                    if ((GameManager.instance.can_sfx() && (bool)!((bool)((UnityEngine.Component)this).audio.isPlaying)))
+                    if (GameManager.instance.can_sfx() && !audio.isPlaying)
                     {
-                        ((UnityEngine.Component)this).audio.clip = audio_slowmo;
-                        ((UnityEngine.Component)this).audio.Play();
+                        audio.clip = audio_slowmo;
+                        audio.Play();
                     }
                     // Slow motion lasts only while the button is held. Releasing it stops the clip
                     // and restores a scale of 1.
@@ -549,7 +544,7 @@ public class gameTimer : UnityEngine.MonoBehaviour
                 {
                     if (tscale != 1)
                     {
-                        ((UnityEngine.Component)this).audio.Stop();
+                        audio.Stop();
                         tscale = 1;
                     }
                 }
@@ -558,7 +553,7 @@ public class gameTimer : UnityEngine.MonoBehaviour
                     GameManager.instance.playMenuSound("Switch");
                     GameManager.opt_fps = !GameManager.opt_fps;
                     // The FPS option is stored as 0 or 1 in PlayerPrefs.
-                    UnityEngine.PlayerPrefs.SetInt("opt_fps", UnityScript.Lang.UnityBuiltins.parseInt(((Boo.Lang.Runtime.RuntimeServices.EqualityOperator(GameManager.opt_fps, false)) ? 0 : 1)));
+                    UnityEngine.PlayerPrefs.SetInt("opt_fps", GameManager.opt_fps ? 1 : 0);
                 }
                 if ((UnityEngine.Input.GetButtonDown("Change Camera") || (GameManager.opt_gamepad && GamepadController.StateButtonDown("TOGGLECAM"))))
                 {
@@ -575,13 +570,13 @@ public class gameTimer : UnityEngine.MonoBehaviour
                         GameManager.opt_mirror = 0;
                     }
                     UnityEngine.PlayerPrefs.SetInt("opt_mirror", GameManager.opt_mirror);
-                    if ((GameManager.opt_mirror == 0 && (bool)rev_mirror.active))
+                    if ((GameManager.opt_mirror == 0 && rev_mirror.active))
                     {
                         rev_mirror.SetActiveRecursively(false);
                     }
                     else
                     {
-                        if ((GameManager.opt_mirror > 0 && !(bool)rev_mirror.active))
+                        if ((GameManager.opt_mirror > 0 && !rev_mirror.active))
                         {
                             rev_mirror.SetActiveRecursively(true);
                         }
@@ -608,11 +603,11 @@ public class gameTimer : UnityEngine.MonoBehaviour
                         // The beep plays once, on the frame the timer drops below 60, and again below 30.
                         if (GameManager.gameTimer < 60 && GameManager.gameTimer + UnityEngine.Time.deltaTime >= 60 && GameManager.instance.can_sfx())
                         {
-                            ((UnityEngine.Component)this).audio.PlayOneShot(audio_countdown_beep);
+                            audio.PlayOneShot(audio_countdown_beep);
                         }
                         if (GameManager.gameTimer < 30 && GameManager.gameTimer + UnityEngine.Time.deltaTime >= 30 && GameManager.instance.can_sfx())
                         {
-                            ((UnityEngine.Component)this).audio.PlayOneShot(audio_countdown_beep);
+                            audio.PlayOneShot(audio_countdown_beep);
                         }
                         // Unlike the 60 s and 30 s beeps, the 10 s warning goes through playSound.
                         // That call ducks the music until the clip ends.
@@ -721,44 +716,42 @@ public class gameTimer : UnityEngine.MonoBehaviour
     {
         UnityEngine.GameObject[] obs = UnityEngine.GameObject.FindGameObjectsWithTag("powerup");
         int an = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(obs));
-        object bobapple = UnityEngine.Object.Instantiate(bon_nitro, obs[an].transform.position, obs[an].transform.rotation);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(bobapple, "name", "bonus_nitro");
-        bonusestospin.Add(bobapple);
+        UnityEngine.Object powerup = UnityEngine.Object.Instantiate(bon_nitro, obs[an].transform.position, obs[an].transform.rotation);
+        powerup.name = "bonus_nitro";
+        bonusestospin.Add(powerup);
         // This is removed immediately for the same reason as the bubble waypoints: the next
         // FindGameObjectsWithTag must no longer see this spot, so each power-up gets a different
         // place. It needs six "powerup" markers.
         UnityEngine.Object.DestroyImmediate(obs[an]);
         obs = UnityEngine.GameObject.FindGameObjectsWithTag("powerup");
         an = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(obs));
-        bobapple = UnityEngine.Object.Instantiate(bon_mirror, obs[an].transform.position, obs[an].transform.rotation);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(bobapple, "name", "bonus_mirror");
-        bonusestospin.Add(bobapple);
+        powerup = UnityEngine.Object.Instantiate(bon_mirror, obs[an].transform.position, obs[an].transform.rotation);
+        powerup.name = "bonus_mirror";
+        bonusestospin.Add(powerup);
         UnityEngine.Object.DestroyImmediate(obs[an]);
         obs = UnityEngine.GameObject.FindGameObjectsWithTag("powerup");
         an = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(obs));
-        bobapple = UnityEngine.Object.Instantiate(bon_superjump, obs[an].transform.position, obs[an].transform.rotation);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(bobapple, "name", "bonus_superjump");
-        bonusestospin.Add(bobapple);
+        powerup = UnityEngine.Object.Instantiate(bon_superjump, obs[an].transform.position, obs[an].transform.rotation);
+        powerup.name = "bonus_superjump";
+        bonusestospin.Add(powerup);
         UnityEngine.Object.DestroyImmediate(obs[an]);
         obs = UnityEngine.GameObject.FindGameObjectsWithTag("powerup");
         an = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(obs));
-        bobapple = UnityEngine.Object.Instantiate(bon_teleport, obs[an].transform.position, obs[an].transform.rotation);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(bobapple, "name", "bonus_teleport");
-        bonusestospin.Add(bobapple);
+        powerup = UnityEngine.Object.Instantiate(bon_teleport, obs[an].transform.position, obs[an].transform.rotation);
+        powerup.name = "bonus_teleport";
+        bonusestospin.Add(powerup);
         UnityEngine.Object.DestroyImmediate(obs[an]);
         obs = UnityEngine.GameObject.FindGameObjectsWithTag("powerup");
         an = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(obs));
-        bobapple = UnityEngine.Object.Instantiate(bon_gravity, obs[an].transform.position, obs[an].transform.rotation);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(bobapple, "name", "bonus_gravity");
-        bonusestospin.Add(bobapple);
+        powerup = UnityEngine.Object.Instantiate(bon_gravity, obs[an].transform.position, obs[an].transform.rotation);
+        powerup.name = "bonus_gravity";
+        bonusestospin.Add(powerup);
         UnityEngine.Object.DestroyImmediate(obs[an]);
         obs = UnityEngine.GameObject.FindGameObjectsWithTag("powerup");
         an = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(obs));
-        bobapple = UnityEngine.Object.Instantiate(bon_slider, obs[an].transform.position, obs[an].transform.rotation);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(bobapple, "name", "bonus_slider");
-        bonusestospin.Add(bobapple);
-        obs = null;
-        bobapple = null;
+        powerup = UnityEngine.Object.Instantiate(bon_slider, obs[an].transform.position, obs[an].transform.rotation);
+        powerup.name = "bonus_slider";
+        bonusestospin.Add(powerup);
         // Destroying the "_Powerups" object runs after all six power-ups are placed. The slider's
         // marker is not removed on its own, unlike the other five.
         UnityEngine.GameObject powerups = UnityEngine.GameObject.Find("_Powerups");
@@ -770,10 +763,10 @@ public class gameTimer : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator playSound(object clip)
     {
-        ((UnityEngine.Component)this).audio.clip = ((UnityEngine.AudioClip)Boo.Lang.Runtime.RuntimeServices.Coerce(clip, typeof(UnityEngine.AudioClip)));
+        audio.clip = (UnityEngine.AudioClip)Boo.Lang.Runtime.RuntimeServices.Coerce(clip, typeof(UnityEngine.AudioClip));
         GameManager.instance.music_volume(0.22f);
-        ((UnityEngine.Component)this).audio.Play();
-        while (((bool)((UnityEngine.Component)this).audio.isPlaying == true))
+        audio.Play();
+        while (audio.isPlaying)
         {
             yield return null;
         }
@@ -785,43 +778,43 @@ public class gameTimer : UnityEngine.MonoBehaviour
         UnityEngine.GUI.depth = 1;
         // The countdown box is drawn over a half-transparent black backdrop. The record labels
         // appear only when a best exists.
-        if ((0 < countdown) && (countdown < 5) && (UnityEngine.Object)countdownBack != (UnityEngine.Object)null)
+        if ((0 < countdown) && (countdown < 5) && countdownBack != null)
         {
-            UnityEngine.Color localcolor = UnityEngine.GUI.color;
-            float locala = localcolor.a = 0.5f;
-            UnityEngine.Color local = UnityEngine.GUI.color = localcolor;
+            UnityEngine.Color color = UnityEngine.GUI.color;
+            color.a = 0.5f;
+            UnityEngine.GUI.color = color;
             UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, screenWidth, screenHeight), string.Empty, "black");
-            UnityEngine.Color localcolor2 = UnityEngine.GUI.color;
-            float locala2 = localcolor2.a = 1;
-            UnityEngine.Color local2 = UnityEngine.GUI.color = localcolor2;
+            color = UnityEngine.GUI.color;
+            color.a = 1;
+            UnityEngine.GUI.color = color;
             UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(screenWidthHalf - 128, screenHeightHalf - 128, 256, 256), countdownBack);
             if ((countdown_score != "Not Set Yet"))
             {
-                UnityEngine.Color localcolor3 = UnityEngine.GUI.color;
-                float locala3 = localcolor3.a = 0.75f;
-                UnityEngine.Color local3 = UnityEngine.GUI.color = localcolor3;
+                color = UnityEngine.GUI.color;
+                color.a = 0.75f;
+                UnityEngine.GUI.color = color;
                 UnityEngine.GUI.Label(new UnityEngine.Rect(screenWidthHalf - 128, screenHeightHalf - 104, 256, 20), countdown_type, "interface_values_small");
                 UnityEngine.GUI.Label(new UnityEngine.Rect(screenWidthHalf - 128, screenHeightHalf - 82, 256, 20), countdown_score, "interface_values");
                 UnityEngine.GUI.Label(new UnityEngine.Rect(screenWidthHalf - 128, screenHeightHalf + 67, 256, 20), countdown_name, "interface_values");
             }
         }
-        if (((bool)GameManager.pausing == true))
+        if (GameManager.pausing)
         {
             UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(screenWidthHalf - 320, screenHeightHalf - 240, 640, 480), pause_gui);
         }
         // Only one power-up help box is shown at a time, in the order Nitro, Gravity, Mirror,
         // Super Jump, Teleport. The slider box is checked on its own and can overlap them.
-        if (((bool)GameManager.showMessages == true))
+        if (GameManager.showMessages)
         {
-            if (((bool)GameManager.showSlider == true))
+            if (GameManager.showSlider)
             {
-                UnityEngine.Color localcolor4 = UnityEngine.GUI.color;
-                float locala4 = localcolor4.a = 0.5f;
-                UnityEngine.Color local4 = UnityEngine.GUI.color = localcolor4;
+                UnityEngine.Color color = UnityEngine.GUI.color;
+                color.a = 0.5f;
+                UnityEngine.GUI.color = color;
                 UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, screenWidth, screenHeight), string.Empty, "black");
-                UnityEngine.Color localcolor5 = UnityEngine.GUI.color;
-                float locala5 = localcolor5.a = 1;
-                UnityEngine.Color local5 = UnityEngine.GUI.color = localcolor5;
+                color = UnityEngine.GUI.color;
+                color.a = 1;
+                UnityEngine.GUI.color = color;
                 UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(screenWidthHalf - 200, screenHeightHalf - 120, 400, 250), string.Empty, "SM_BOX_SMALL_Y");
                 UnityEngine.GUILayout.BeginVertical();
                 UnityEngine.GUILayout.Space(5);
@@ -837,10 +830,10 @@ public class gameTimer : UnityEngine.MonoBehaviour
                 UnityEngine.GUILayout.FlexibleSpace();
                 UnityEngine.GUILayout.BeginHorizontal();
                 UnityEngine.GUILayout.FlexibleSpace();
-                if ((bool)GameManager.opt_gamepad)
+                if (GameManager.opt_gamepad)
                 {
                     UnityEngine.GUILayout.Label("CLICK [BRAKE] TO CLOSE", "BUTTON", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)});
-                    if ((bool)GamepadController.StateButton("BRAKE"))
+                    if (GamepadController.StateButton("BRAKE"))
                     {
                         GameManager.instance.playMenuSound("Normal");
                         GameManager.showSlider = false;
@@ -849,7 +842,7 @@ public class gameTimer : UnityEngine.MonoBehaviour
                 else
                 {
                     // Enter closes the box on key release, not key press.
-                    if ((UnityEngine.GUILayout.Button("CLICK THIS OR PRESS ENTER TO CLOSE", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)})) || (((bool)((UnityEngine.Event.current.keyCode == UnityEngine.KeyCode.Return) && (UnityEngine.Event.current.type == UnityEngine.EventType.KeyUp)) == true)))
+                    if (UnityEngine.GUILayout.Button("CLICK THIS OR PRESS ENTER TO CLOSE", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)}) || (UnityEngine.Event.current.keyCode == UnityEngine.KeyCode.Return && UnityEngine.Event.current.type == UnityEngine.EventType.KeyUp))
                     {
                         GameManager.instance.playMenuSound("Normal");
                         GameManager.showSlider = false;
@@ -861,15 +854,15 @@ public class gameTimer : UnityEngine.MonoBehaviour
                 UnityEngine.GUILayout.EndVertical();
                 UnityEngine.GUILayout.EndArea();
             }
-            if (((bool)GameManager.showNitro == true))
+            if (GameManager.showNitro)
             {
-                UnityEngine.Color localcolor6 = UnityEngine.GUI.color;
-                float locala6 = localcolor6.a = 0.5f;
-                UnityEngine.Color local6 = UnityEngine.GUI.color = localcolor6;
+                UnityEngine.Color color = UnityEngine.GUI.color;
+                color.a = 0.5f;
+                UnityEngine.GUI.color = color;
                 UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, screenWidth, screenHeight), string.Empty, "black");
-                UnityEngine.Color localcolor7 = UnityEngine.GUI.color;
-                float locala7 = localcolor7.a = 1;
-                UnityEngine.Color local7 = UnityEngine.GUI.color = localcolor7;
+                color = UnityEngine.GUI.color;
+                color.a = 1;
+                UnityEngine.GUI.color = color;
                 UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(screenWidthHalf - 200, screenHeightHalf - 120, 400, 250), string.Empty, "SM_BOX_SMALL_Y");
                 UnityEngine.GUILayout.BeginVertical();
                 UnityEngine.GUILayout.Space(5);
@@ -885,10 +878,10 @@ public class gameTimer : UnityEngine.MonoBehaviour
                 UnityEngine.GUILayout.FlexibleSpace();
                 UnityEngine.GUILayout.BeginHorizontal();
                 UnityEngine.GUILayout.FlexibleSpace();
-                if ((bool)GameManager.opt_gamepad)
+                if (GameManager.opt_gamepad)
                 {
                     UnityEngine.GUILayout.Label("CLICK [BRAKE] TO CLOSE", "BUTTON", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)});
-                    if ((bool)GamepadController.StateButton("BRAKE"))
+                    if (GamepadController.StateButton("BRAKE"))
                     {
                         GameManager.instance.playMenuSound("Normal");
                         GameManager.showNitro = false;
@@ -896,7 +889,7 @@ public class gameTimer : UnityEngine.MonoBehaviour
                 }
                 else
                 {
-                    if ((UnityEngine.GUILayout.Button("CLICK THIS OR PRESS ENTER TO CLOSE", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)})) || (((bool)((UnityEngine.Event.current.keyCode == UnityEngine.KeyCode.Return) && (UnityEngine.Event.current.type == UnityEngine.EventType.KeyUp)) == true)))
+                    if (UnityEngine.GUILayout.Button("CLICK THIS OR PRESS ENTER TO CLOSE", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)}) || (UnityEngine.Event.current.keyCode == UnityEngine.KeyCode.Return && UnityEngine.Event.current.type == UnityEngine.EventType.KeyUp))
                     {
                         GameManager.instance.playMenuSound("Normal");
                         GameManager.showNitro = false;
@@ -910,15 +903,15 @@ public class gameTimer : UnityEngine.MonoBehaviour
             }
             else
             {
-                if (((bool)GameManager.showGravity == true))
+                if (GameManager.showGravity)
                 {
-                    UnityEngine.Color localcolor8 = UnityEngine.GUI.color;
-                    float locala8 = localcolor8.a = 0.5f;
-                    UnityEngine.Color local8 = UnityEngine.GUI.color = localcolor8;
+                    UnityEngine.Color color = UnityEngine.GUI.color;
+                    color.a = 0.5f;
+                    UnityEngine.GUI.color = color;
                     UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, screenWidth, screenHeight), string.Empty, "black");
-                    UnityEngine.Color localcolor9 = UnityEngine.GUI.color;
-                    float locala9 = localcolor9.a = 1;
-                    UnityEngine.Color local9 = UnityEngine.GUI.color = localcolor9;
+                    color = UnityEngine.GUI.color;
+                    color.a = 1;
+                    UnityEngine.GUI.color = color;
                     UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(screenWidthHalf - 200, screenHeightHalf - 120, 400, 250), string.Empty, "SM_BOX_SMALL_Y");
                     UnityEngine.GUILayout.BeginVertical();
                     UnityEngine.GUILayout.Space(5);
@@ -934,10 +927,10 @@ public class gameTimer : UnityEngine.MonoBehaviour
                     UnityEngine.GUILayout.FlexibleSpace();
                     UnityEngine.GUILayout.BeginHorizontal();
                     UnityEngine.GUILayout.FlexibleSpace();
-                    if ((bool)GameManager.opt_gamepad)
+                    if (GameManager.opt_gamepad)
                     {
                         UnityEngine.GUILayout.Label("CLICK [BRAKE] TO CLOSE", "BUTTON", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)});
-                        if ((bool)GamepadController.StateButton("BRAKE"))
+                        if (GamepadController.StateButton("BRAKE"))
                         {
                             GameManager.instance.playMenuSound("Normal");
                             GameManager.showGravity = false;
@@ -945,7 +938,7 @@ public class gameTimer : UnityEngine.MonoBehaviour
                     }
                     else
                     {
-                        if ((UnityEngine.GUILayout.Button("CLICK THIS OR PRESS ENTER TO CLOSE", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)})) || (((bool)((UnityEngine.Event.current.keyCode == UnityEngine.KeyCode.Return) && (UnityEngine.Event.current.type == UnityEngine.EventType.KeyUp)) == true)))
+                        if (UnityEngine.GUILayout.Button("CLICK THIS OR PRESS ENTER TO CLOSE", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)}) || (UnityEngine.Event.current.keyCode == UnityEngine.KeyCode.Return && UnityEngine.Event.current.type == UnityEngine.EventType.KeyUp))
                         {
                             GameManager.instance.playMenuSound("Normal");
                             GameManager.showGravity = false;
@@ -959,15 +952,15 @@ public class gameTimer : UnityEngine.MonoBehaviour
                 }
                 else
                 {
-                    if (((bool)GameManager.showMirror == true))
+                    if (GameManager.showMirror)
                     {
-                        UnityEngine.Color localcolor10 = UnityEngine.GUI.color;
-                        float locala10 = localcolor10.a = 0.5f;
-                        UnityEngine.Color local10 = UnityEngine.GUI.color = localcolor10;
+                        UnityEngine.Color color = UnityEngine.GUI.color;
+                        color.a = 0.5f;
+                        UnityEngine.GUI.color = color;
                         UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, screenWidth, screenHeight), string.Empty, "black");
-                        UnityEngine.Color localcolor11 = UnityEngine.GUI.color;
-                        float locala11 = localcolor11.a = 1;
-                        UnityEngine.Color local11 = UnityEngine.GUI.color = localcolor11;
+                        color = UnityEngine.GUI.color;
+                        color.a = 1;
+                        UnityEngine.GUI.color = color;
                         UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(screenWidthHalf - 200, screenHeightHalf - 120, 400, 250), string.Empty, "SM_BOX_SMALL_Y");
                         UnityEngine.GUILayout.BeginVertical();
                         UnityEngine.GUILayout.Space(5);
@@ -983,10 +976,10 @@ public class gameTimer : UnityEngine.MonoBehaviour
                         UnityEngine.GUILayout.FlexibleSpace();
                         UnityEngine.GUILayout.BeginHorizontal();
                         UnityEngine.GUILayout.FlexibleSpace();
-                        if ((bool)GameManager.opt_gamepad)
+                        if (GameManager.opt_gamepad)
                         {
                             UnityEngine.GUILayout.Label("CLICK [BRAKE] TO CLOSE", "BUTTON", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)});
-                            if ((bool)GamepadController.StateButton("BRAKE"))
+                            if (GamepadController.StateButton("BRAKE"))
                             {
                                 GameManager.instance.playMenuSound("Normal");
                                 GameManager.showMirror = false;
@@ -994,7 +987,7 @@ public class gameTimer : UnityEngine.MonoBehaviour
                         }
                         else
                         {
-                            if ((UnityEngine.GUILayout.Button("CLICK THIS OR PRESS ENTER TO CLOSE", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)})) || (((bool)((UnityEngine.Event.current.keyCode == UnityEngine.KeyCode.Return) && (UnityEngine.Event.current.type == UnityEngine.EventType.KeyUp)) == true)))
+                            if (UnityEngine.GUILayout.Button("CLICK THIS OR PRESS ENTER TO CLOSE", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)}) || (UnityEngine.Event.current.keyCode == UnityEngine.KeyCode.Return && UnityEngine.Event.current.type == UnityEngine.EventType.KeyUp))
                             {
                                 GameManager.instance.playMenuSound("Normal");
                                 GameManager.showMirror = false;
@@ -1008,15 +1001,15 @@ public class gameTimer : UnityEngine.MonoBehaviour
                     }
                     else
                     {
-                        if (((bool)GameManager.showSuperjump == true))
+                        if (GameManager.showSuperjump)
                         {
-                            UnityEngine.Color localcolor12 = UnityEngine.GUI.color;
-                            float locala12 = localcolor12.a = 0.5f;
-                            UnityEngine.Color local12 = UnityEngine.GUI.color = localcolor12;
+                            UnityEngine.Color color = UnityEngine.GUI.color;
+                            color.a = 0.5f;
+                            UnityEngine.GUI.color = color;
                             UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, screenWidth, screenHeight), string.Empty, "black");
-                            UnityEngine.Color localcolor13 = UnityEngine.GUI.color;
-                            float locala13 = localcolor13.a = 1;
-                            UnityEngine.Color local13 = UnityEngine.GUI.color = localcolor13;
+                            color = UnityEngine.GUI.color;
+                            color.a = 1;
+                            UnityEngine.GUI.color = color;
                             UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(screenWidthHalf - 200, screenHeightHalf - 120, 400, 250), string.Empty, "SM_BOX_SMALL_Y");
                             UnityEngine.GUILayout.BeginVertical();
                             UnityEngine.GUILayout.Space(5);
@@ -1032,10 +1025,10 @@ public class gameTimer : UnityEngine.MonoBehaviour
                             UnityEngine.GUILayout.FlexibleSpace();
                             UnityEngine.GUILayout.BeginHorizontal();
                             UnityEngine.GUILayout.FlexibleSpace();
-                            if ((bool)GameManager.opt_gamepad)
+                            if (GameManager.opt_gamepad)
                             {
                                 UnityEngine.GUILayout.Label("CLICK [BRAKE] TO CLOSE", "BUTTON", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)});
-                                if ((bool)GamepadController.StateButton("BRAKE"))
+                                if (GamepadController.StateButton("BRAKE"))
                                 {
                                     GameManager.instance.playMenuSound("Normal");
                                     GameManager.showSuperjump = false;
@@ -1043,7 +1036,7 @@ public class gameTimer : UnityEngine.MonoBehaviour
                             }
                             else
                             {
-                                if ((UnityEngine.GUILayout.Button("CLICK THIS OR PRESS ENTER TO CLOSE", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)})) || (((bool)((UnityEngine.Event.current.keyCode == UnityEngine.KeyCode.Return) && (UnityEngine.Event.current.type == UnityEngine.EventType.KeyUp)) == true)))
+                                if (UnityEngine.GUILayout.Button("CLICK THIS OR PRESS ENTER TO CLOSE", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)}) || (UnityEngine.Event.current.keyCode == UnityEngine.KeyCode.Return && UnityEngine.Event.current.type == UnityEngine.EventType.KeyUp))
                                 {
                                     GameManager.instance.playMenuSound("Normal");
                                     GameManager.showSuperjump = false;
@@ -1057,15 +1050,15 @@ public class gameTimer : UnityEngine.MonoBehaviour
                         }
                         else
                         {
-                            if (((bool)GameManager.showTeleport == true))
+                            if (GameManager.showTeleport)
                             {
-                                UnityEngine.Color localcolor14 = UnityEngine.GUI.color;
-                                float locala14 = localcolor14.a = 0.5f;
-                                UnityEngine.Color local14 = UnityEngine.GUI.color = localcolor14;
+                                UnityEngine.Color color = UnityEngine.GUI.color;
+                                color.a = 0.5f;
+                                UnityEngine.GUI.color = color;
                                 UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, screenWidth, screenHeight), string.Empty, "black");
-                                UnityEngine.Color localcolor15 = UnityEngine.GUI.color;
-                                float locala15 = localcolor15.a = 1;
-                                UnityEngine.Color local15 = UnityEngine.GUI.color = localcolor15;
+                                color = UnityEngine.GUI.color;
+                                color.a = 1;
+                                UnityEngine.GUI.color = color;
                                 UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(screenWidthHalf - 200, screenHeightHalf - 120, 400, 250), string.Empty, "SM_BOX_SMALL_Y");
                                 UnityEngine.GUILayout.BeginVertical();
                                 UnityEngine.GUILayout.Space(5);
@@ -1081,10 +1074,10 @@ public class gameTimer : UnityEngine.MonoBehaviour
                                 UnityEngine.GUILayout.FlexibleSpace();
                                 UnityEngine.GUILayout.BeginHorizontal();
                                 UnityEngine.GUILayout.FlexibleSpace();
-                                if ((bool)GameManager.opt_gamepad)
+                                if (GameManager.opt_gamepad)
                                 {
                                     UnityEngine.GUILayout.Label("CLICK [BRAKE] TO CLOSE", "BUTTON", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)});
-                                    if ((bool)GamepadController.StateButton("BRAKE"))
+                                    if (GamepadController.StateButton("BRAKE"))
                                     {
                                         GameManager.instance.playMenuSound("Normal");
                                         GameManager.showTeleport = false;
@@ -1092,7 +1085,7 @@ public class gameTimer : UnityEngine.MonoBehaviour
                                 }
                                 else
                                 {
-                                    if ((UnityEngine.GUILayout.Button("CLICK THIS OR PRESS ENTER TO CLOSE", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)})) || (((bool)((UnityEngine.Event.current.keyCode == UnityEngine.KeyCode.Return) && (UnityEngine.Event.current.type == UnityEngine.EventType.KeyUp)) == true)))
+                                    if (UnityEngine.GUILayout.Button("CLICK THIS OR PRESS ENTER TO CLOSE", new [] {UnityEngine.GUILayout.Width(300), UnityEngine.GUILayout.Height(26)}) || (UnityEngine.Event.current.keyCode == UnityEngine.KeyCode.Return && UnityEngine.Event.current.type == UnityEngine.EventType.KeyUp))
                                     {
                                         GameManager.instance.playMenuSound("Normal");
                                         GameManager.showTeleport = false;
@@ -1109,11 +1102,11 @@ public class gameTimer : UnityEngine.MonoBehaviour
                 }
             }
         }
-        if (((bool)outofbounds == true))
+        if (outofbounds)
         {
             UnityEngine.GUI.Label(new UnityEngine.Rect(screenWidthHalf - 256, screenHeightHalf - 64, 512, 128), string.Empty, "outofarena");
         }
-        if (((bool)GameManager.hardtoreach == true))
+        if (GameManager.hardtoreach)
         {
             UnityEngine.GUI.Label(new UnityEngine.Rect(screenWidthHalf - 256, screenHeightHalf - 64, 512, 128), string.Empty, "hardtoreach");
         }
@@ -1121,16 +1114,14 @@ public class gameTimer : UnityEngine.MonoBehaviour
         // faderText. The label stays invisible during the fade-in because faderText is 0 then.
         if ((faderBack > 0))
         {
-            float localb = 0;
-            UnityEngine.Color localcolor16 = UnityEngine.GUI.color;
-            float locala16 = localcolor16.a = localb = faderBack;
-            UnityEngine.Color local16 = UnityEngine.GUI.color = localcolor16;
+            UnityEngine.Color color = UnityEngine.GUI.color;
+            color.a = faderBack;
+            UnityEngine.GUI.color = color;
             UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, screenWidth, screenHeight), string.Empty, "black");
-            float localb2 = 0;
-            UnityEngine.Color localcolor17 = UnityEngine.GUI.color;
-            float locala17 = localcolor17.a = localb2 = faderText;
-            UnityEngine.Color local17 = UnityEngine.GUI.color = localcolor17;
-            if (((bool)did_quit == true))
+            color = UnityEngine.GUI.color;
+            color.a = faderText;
+            UnityEngine.GUI.color = color;
+            if (did_quit)
             {
                 UnityEngine.GUI.Label(new UnityEngine.Rect(screenWidthHalf - 256, screenHeightHalf - 64, 512, 128), string.Empty, "game_cancelled");
             }
@@ -1144,8 +1135,8 @@ public class gameTimer : UnityEngine.MonoBehaviour
     {
         // The "Not Set Yet" sentinel means no record exists for this mode. In that case the
         // "countdown_e_" textures are used and OnGUI skips the record labels.
-        bool burningman = countdown_score == "Not Set Yet";
-        if ((bool)burningman)
+        bool noRecord = countdown_score == "Not Set Yet";
+        if (noRecord)
         {
             countdownBack = (UnityEngine.Texture2D)UnityEngine.Resources.Load("GUI/countdown_e_4", typeof(UnityEngine.Texture2D));
         }
@@ -1156,12 +1147,12 @@ public class gameTimer : UnityEngine.MonoBehaviour
         // Music is ducked to 0.22 during the countdown and raised to 0.5 at "go".
         GameManager.instance.music_volume(0.22f);
         yield return new UnityEngine.WaitForSeconds(0.5f);
-        if ((bool)GameManager.instance.can_sfx())
+        if (GameManager.instance.can_sfx())
         {
-            ((UnityEngine.Component)this).audio.PlayOneShot(audio_countdown_beep);
+            audio.PlayOneShot(audio_countdown_beep);
         }
         countdown = 3;
-        if ((bool)burningman)
+        if (noRecord)
         {
             countdownBack = (UnityEngine.Texture2D)UnityEngine.Resources.Load("GUI/countdown_e_3", typeof(UnityEngine.Texture2D));
         }
@@ -1170,12 +1161,12 @@ public class gameTimer : UnityEngine.MonoBehaviour
             countdownBack = (UnityEngine.Texture2D)UnityEngine.Resources.Load("GUI/countdown_3", typeof(UnityEngine.Texture2D));
         }
         yield return new UnityEngine.WaitForSeconds(1);
-        if ((bool)GameManager.instance.can_sfx())
+        if (GameManager.instance.can_sfx())
         {
-            ((UnityEngine.Component)this).audio.PlayOneShot(audio_countdown_beep);
+            audio.PlayOneShot(audio_countdown_beep);
         }
         countdown = 2;
-        if ((bool)burningman)
+        if (noRecord)
         {
             countdownBack = (UnityEngine.Texture2D)UnityEngine.Resources.Load("GUI/countdown_e_2", typeof(UnityEngine.Texture2D));
         }
@@ -1184,12 +1175,12 @@ public class gameTimer : UnityEngine.MonoBehaviour
             countdownBack = (UnityEngine.Texture2D)UnityEngine.Resources.Load("GUI/countdown_2", typeof(UnityEngine.Texture2D));
         }
         yield return new UnityEngine.WaitForSeconds(1);
-        if ((bool)GameManager.instance.can_sfx())
+        if (GameManager.instance.can_sfx())
         {
-            ((UnityEngine.Component)this).audio.PlayOneShot(audio_countdown_beep);
+            audio.PlayOneShot(audio_countdown_beep);
         }
         countdown = 1;
-        if ((bool)burningman)
+        if (noRecord)
         {
             countdownBack = (UnityEngine.Texture2D)UnityEngine.Resources.Load("GUI/countdown_e_1", typeof(UnityEngine.Texture2D));
         }
@@ -1198,9 +1189,9 @@ public class gameTimer : UnityEngine.MonoBehaviour
             countdownBack = (UnityEngine.Texture2D)UnityEngine.Resources.Load("GUI/countdown_1", typeof(UnityEngine.Texture2D));
         }
         yield return new UnityEngine.WaitForSeconds(1);
-        if ((bool)GameManager.instance.can_sfx())
+        if (GameManager.instance.can_sfx())
         {
-            ((UnityEngine.Component)this).audio.PlayOneShot(audio_countdown_go);
+            audio.PlayOneShot(audio_countdown_go);
         }
         // can_start is only set after the last second of the countdown. Until then Update ignores
         // pause, slow motion, camera and timer logic, and Escape leaves straight to the title.
