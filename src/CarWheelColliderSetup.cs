@@ -21,10 +21,10 @@ public class CarWheelColliderSetup : UnityEngine.MonoBehaviour
 	{
 		// Each pair is ignored only while both colliders stay active, so re-enabling or swapping a
 		// wheel collider needs this call again.
-		UnityEngine.Physics.IgnoreCollision((UnityEngine.Collider)(object)Boo.Lang.Runtime.RuntimeServices.Coerce((object)((UnityEngine.Component)w_FL).collider, typeof(UnityEngine.Collider)), (UnityEngine.Collider)(object)Boo.Lang.Runtime.RuntimeServices.Coerce((object)((UnityEngine.Component)this).collider, typeof(UnityEngine.Collider)));
-		UnityEngine.Physics.IgnoreCollision((UnityEngine.Collider)(object)Boo.Lang.Runtime.RuntimeServices.Coerce((object)((UnityEngine.Component)w_FR).collider, typeof(UnityEngine.Collider)), (UnityEngine.Collider)(object)Boo.Lang.Runtime.RuntimeServices.Coerce((object)((UnityEngine.Component)this).collider, typeof(UnityEngine.Collider)));
-		UnityEngine.Physics.IgnoreCollision((UnityEngine.Collider)(object)Boo.Lang.Runtime.RuntimeServices.Coerce((object)((UnityEngine.Component)w_BL).collider, typeof(UnityEngine.Collider)), (UnityEngine.Collider)(object)Boo.Lang.Runtime.RuntimeServices.Coerce((object)((UnityEngine.Component)this).collider, typeof(UnityEngine.Collider)));
-		UnityEngine.Physics.IgnoreCollision((UnityEngine.Collider)(object)Boo.Lang.Runtime.RuntimeServices.Coerce((object)((UnityEngine.Component)w_BR).collider, typeof(UnityEngine.Collider)), (UnityEngine.Collider)(object)Boo.Lang.Runtime.RuntimeServices.Coerce((object)((UnityEngine.Component)this).collider, typeof(UnityEngine.Collider)));
+		UnityEngine.Physics.IgnoreCollision(w_FL.collider, collider);
+		UnityEngine.Physics.IgnoreCollision(w_FR.collider, collider);
+		UnityEngine.Physics.IgnoreCollision(w_BL.collider, collider);
+		UnityEngine.Physics.IgnoreCollision(w_BR.collider, collider);
 	}
 
 	public virtual void Main()

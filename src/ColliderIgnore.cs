@@ -12,8 +12,8 @@ public class ColliderIgnore : UnityEngine.MonoBehaviour
 	{
 		UnityEngine.GameObject obj = UnityEngine.GameObject.Find("CamCollider");
 		// Does nothing if that object is not found or this object has no collider.
-		if ((bool)(UnityEngine.Object)obj && Boo.Lang.Runtime.RuntimeServices.ToBool((object)((UnityEngine.Component)this).collider))
-			UnityEngine.Physics.IgnoreCollision((UnityEngine.Collider)(object)Boo.Lang.Runtime.RuntimeServices.Coerce((object)obj.collider, typeof(UnityEngine.Collider)), (UnityEngine.Collider)(object)Boo.Lang.Runtime.RuntimeServices.Coerce((object)((UnityEngine.Component)this).collider, typeof(UnityEngine.Collider)));
+		if (obj && collider)
+			UnityEngine.Physics.IgnoreCollision(obj.collider, collider);
 	}
 
 	public virtual void Main()

@@ -12,8 +12,8 @@ public class JoystickTester : UnityEngine.MonoBehaviour
 	public virtual void OnGUI()
 	{
 		// Each axis name must exist in the Input Manager, or GetAxis throws.
-		for (int i = 2; i < 9; i = checked(i + 1))
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)20, (float)checked(50 * i), (float)300, (float)40), Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Joy Right ", (object)i), " : "), (object)UnityEngine.Input.GetAxis(Boo.Lang.Runtime.RuntimeServices.op_Addition("JRX0", (object)i))));
+		for (int i = 2; i < 9; i++)
+			UnityEngine.GUI.Label(new UnityEngine.Rect(20, 50 * i, 300, 40), "Joy Right " + i + " : " + UnityEngine.Input.GetAxis("JRX0" + i));
 	}
 
 	public virtual void Main()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class Level7_Lever : MonoBehaviour
@@ -25,7 +24,7 @@ public class Level7_Lever : MonoBehaviour
 	public virtual void Start()
 	{
 		// Keeps the named collider from physically hitting this trigger collider.
-		Physics.IgnoreCollision(ignore, (System.Object)RuntimeServices.Coerce(collider, typeof(Collider)) as Collider);
+		Physics.IgnoreCollision(ignore, collider);
 	}
 
 	public virtual void OnTriggerEnter(Collider collision)

@@ -54,7 +54,7 @@ public class LightProbe : MonoBehaviour
 		{
 			enabled = false;
 		}
-		if (!(bool)lightTexture)
+		if (!lightTexture)
 		{
 			lightTexture = GameManager.gTimer.myCarLightMap;
 		}
@@ -72,7 +72,7 @@ public class LightProbe : MonoBehaviour
 				// Prefers the up hit only when it is nearer or the down ray missed; rayDown may
 				// hold stale data when hitDown is false.
 				if (hitUp && (rayUp.distance < rayDown.distance || !hitDown)) closestHit = rayUp; else closestHit = rayDown;
-				if ((bool)lightTexture)
+				if (lightTexture)
 				{
 					lightTextureUVs = closestHit.textureCoord2;
 					newColor = lightTexture.GetPixelBilinear(lightTextureUVs.x, lightTextureUVs.y);
@@ -90,7 +90,7 @@ public class LightProbe : MonoBehaviour
 			currentColor = Color.Lerp(currentColor, newColor, Mathf.Clamp01(Time.deltaTime * colorBlendSpeed));
 			// Alpha is zeroed, so the material colour's alpha is always 0 after multiplying.
 			currentColor.a = 0;
-			for (int i = 0, len = ((System.Array)colorTargetParts).Length; i < len; i++)
+			for (int i = 0; i < colorTargetParts.Length; i++)
 			{
 				colorTargetParts[i].sharedMaterial.color = originalColorBody * currentColor;
 			}
@@ -110,7 +110,7 @@ public class LightProbe : MonoBehaviour
 
 	public virtual void RegisterHit(Vector2 hitUVs)
 	{
-		if ((bool)lightTexture)
+		if (lightTexture)
 		{
 			tempColor = lightTexture.GetPixelBilinear(hitUVs.x, hitUVs.y);
 			newColor.r = Mathf.Max(newColor.r, tempColor.r);

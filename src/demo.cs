@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using System.Xml.Serialization;
-using System.Collections.Generic;
 
 
 /// <summary>
@@ -54,11 +52,11 @@ public class demo : UnityEngine.MonoBehaviour
 
     public virtual IEnumerator getPrice()
     {
-        var highscore_url = "http://games.studio-site.example/getprice.asp";
+        var price_url = "http://games.studio-site.example/getprice.asp";
         var form = new UnityEngine.WWWForm();
         form.AddField("gameid", 2);
         var timer = 0f;
-        var w = new UnityEngine.WWW(highscore_url, form);
+        var w = new UnityEngine.WWW(price_url, form);
 
         // Waits at most about five seconds of frame time; after that the default "Buy this Game"
         // label stays.

@@ -32,11 +32,11 @@ public class fps : UnityEngine.MonoBehaviour
 			// Scaling by timeScale makes slow motion read as a lower rate. With timeScale 1 and a
 			// 0.02 s frame this adds 50.
 			accum += UnityEngine.Time.timeScale / UnityEngine.Time.deltaTime;
-			frames = checked(frames + 1);
+			frames++;
 			if (!(timeleft > 0f))
 			{
 				// Clamped to 0..200 so spikes from very short frames do not show huge values.
-				GameManager.fps = Boo.Lang.Runtime.RuntimeServices.op_Addition("FPS: ", UnityEngine.Mathf.Clamp(accum / (float)frames, (float)0, (float)200).ToString("f0"));
+				GameManager.fps = "FPS: " + UnityEngine.Mathf.Clamp(accum / frames, 0f, 200f).ToString("f0");
 				timeleft = updateInterval;
 				accum = 0f;
 				frames = 0;

@@ -17,9 +17,9 @@ public class swapMatNight : MonoBehaviour
     public virtual void Start()
     {
         swap();
-        if (RuntimeServices.ToBool(collider))
+        if (collider)
         {
-            Physics.IgnoreCollision((Collider)(RuntimeServices.Coerce(collider, typeof(Collider))), GameManager.gTimer.camCollider);
+            Physics.IgnoreCollision(collider, GameManager.gTimer.camCollider);
             // Only objects named "Crate" move their own collider to layer 17.
             if (name == "Crate") gameObject.layer = 17;
         }

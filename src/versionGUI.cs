@@ -43,8 +43,7 @@ public class versionGUI : MonoBehaviour
                 buy_link = "http://games.example/stuntmania.aspx";
             }
         }
-        WWW w = default(WWW);
-        w = new WWW("http://games.example/checkversion.asp?game=2");
+        WWW w = new WWW("http://games.example/checkversion.asp?game=2");
         // The fade starts before waiting on the request, so a slow or failed check never delays
         // it.
         StartCoroutine_Auto(doFader("IN"));
@@ -54,10 +53,10 @@ public class versionGUI : MonoBehaviour
         {
             // Splits on the '.' character; "1.2.3" gives three parts and each part must parse as
             // an int or int.Parse throws.
-            string[] web_version = w.text.Split((".")[0]);
+            string[] web_version = w.text.Split('.');
             // The local version decides which comparison applies: three parts compare major,
             // minor, patch; two parts compare major, minor.
-            string[] local_version = GameManager.version.Split((".")[0]);
+            string[] local_version = GameManager.version.Split('.');
             if (local_version.Length == 3)
             {
                 if (int.Parse(web_version[0]) > int.Parse(local_version[0]))
@@ -107,7 +106,6 @@ public class versionGUI : MonoBehaviour
                 }
             }
         }
-        w = null;
         // Set on every path once the check ends, whatever its outcome.
         GameManager.scores_saved = true;
     }
