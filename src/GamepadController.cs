@@ -544,7 +544,7 @@ public class GamepadController : MonoBehaviour
 			pieces = PlayerPrefs.GetString("GamePadInputSettings", string.Empty);
 		}
 		if (pieces.Length > 0){
-			string[] pairs = pieces.Split(","[0]);
+			string[] pairs = pieces.Split(',');
 			// A wrong count is logged and the defaults are kept; a pair that is not two integers
 			// throws.
 			if (pairs.Length != 20){
@@ -552,7 +552,7 @@ public class GamepadController : MonoBehaviour
 			}else{
 				string[] sub = null;
 				for (int i = 0; i < 20; i++){
-					sub = pairs[i].Split("_"[0]);
+					sub = pairs[i].Split('_');
 					buttons[i] = int.Parse(sub[0]);
 					button_ids[i] = int.Parse(sub[1]);
 				}
