@@ -22,7 +22,6 @@ namespace Boo.Lang.Runtime
 		static string Str(object o) { return o is UnityEngine.Object u && !u ? "null" : Convert.ToString(o, C) ?? ""; }
 		public static string op_Addition(string a, string b) { return a + b; }
 		public static string op_Addition(string a, object b) { return a + Str(b); }
-		public static string op_Addition(object a, string b) { return Str(a) + b; }
 
 		static bool Numeric(object o) { return o is sbyte || o is byte || o is short || o is ushort || o is int || o is uint || o is long || o is ulong || o is float || o is double || o is decimal || o is char; }
 		static bool Integral(object o) { return Numeric(o) && !(o is float || o is double || o is decimal); }
@@ -114,17 +113,6 @@ namespace Boo.Lang.Runtime
 			throw new MissingMemberException(t.Name, name);
 		}
 
-		public static void SetProperty(object target, string name, object value)
-		{
-			if (target == null) throw new NullReferenceException("Cannot set " + name + " of null");
-			Type t = target.GetType();
-			PropertyInfo p = t.GetProperty(name, Any);
-			if (p != null) { p.SetValue(target, Coerce(value, p.PropertyType)); return; }
-			FieldInfo f = t.GetField(name, Any);
-			if (f != null) { f.SetValue(target, Coerce(value, f.FieldType)); return; }
-			throw new MissingMemberException(t.Name, name);
-		}
-
 		/// <summary>Calls the method of this name whose parameters take the arguments, coercing numbers as needed.</summary>
 		public static object Invoke(object target, string name, object[] args)
 		{
@@ -182,10 +170,6 @@ namespace UnityScript.Lang
 	{
 		static readonly CultureInfo C = CultureInfo.InvariantCulture;
 		public static int parseInt(string s) { return int.Parse(s.Trim(), C); }
-		public static int parseInt(int i) { return i; }
-		public static int parseInt(float f) { return (int)f; }
-		public static int parseInt(double d) { return (int)d; }
 		public static float parseFloat(string s) { return float.Parse(s.Trim(), C); }
-		public static float parseFloat(float f) { return f; }
 	}
 }
