@@ -196,9 +196,9 @@ public class powerup_manager : MonoBehaviour
         // Speed shown as three digits, for example 7 becomes "007".
         GUI.Label(new Rect(Screen.width - 190, Screen.height - 83, 200f, 30f), speed.ToString().PadLeft(3, '0'), "interface_values_big");
         if (GameManager.opt_fps) GUI.Label(new Rect(Screen.width - 190, Screen.height - 60, 200f, 30f), GameManager.fps, "interface_values_small");
-        // speed is an int, so speed / 2 rounds down before Round. 0..100 maps to 0..50, so speedo needs 51
+        // speed is an int, so speed / 2 rounds down: 0..100 maps to 0..50, so speedo needs 51
         // frames.
-        GUI.DrawTexture(new Rect(Screen.width - 200, Screen.height - 200, 200f, 200f), speedo[(int)Mathf.Round(speed / 2)]);
+        GUI.DrawTexture(new Rect(Screen.width - 200, Screen.height - 200, 200f, 200f), speedo[speed / 2]);
         // The nitro frame is the charge truncated, from 0 to 50, so nitro needs 51 frames.
         if (GameManager.nitroEnabled) GUI.DrawTexture(new Rect(Screen.width - 200, Screen.height - 200, 200f, 200f), nitro[(int)GameManager.nitroTime]);
         // Modes 0 and 5 share the full top scoreboard.
